@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using Framework.Model;
+using Framework.SQL;
+using Framework.Utilities;
+using SqlHelper = Framework.SQL.SqlHelper;
+using BELDARIO.Exam.Model.Entity;
+
+namespace BELDARIO.Exam.SQLServerDAL
+{
+    /// <summary>
+    /// Only used to run a stored procedure, so no table name is given.
+    /// </summary>
+    public class TestedProblemIDAndHardRateInfoDAL : DAL_Root<TestedProblemIDAndHardRateInfo>
+    {
+        public TestedProblemIDAndHardRateInfoDAL()
+            : base("")
+        {
+        }
+
+        /// <summary>
+        /// Returns the problem ids and hard rates for one exam.
+        /// </summary>
+        public IList<TestedProblemIDAndHardRateInfo> GetInfos(int ExamID)
+        {
+
+            SqlParameter q = new SqlParameter();
+            q.SqlDbType = SqlDbType.Int;
+            q.SqlValue = ExamID;
+            q.ParameterName = "@examid";
+
+            // The 60 is passed to the procedure call and presumably sets the command timeout.
+            return this.FindBySP_Base("Proc_GetProblemIDAndHardRate", 60, q);
+        }
+    }
+}
