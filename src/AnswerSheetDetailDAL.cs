@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
-using Framework.Log;
 using Framework.Model;
 using Framework.SQL;
 using BELDARIO.Exam.Model.Entity;

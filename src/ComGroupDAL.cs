@@ -1,4 +1,3 @@
-using Framework.Config;
 using Framework.Model;
 
 using BELDARIO.Exam.Model.Entity;

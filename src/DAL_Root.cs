@@ -1,5 +1,4 @@
 using BELDARIO.Exam.Model;
-using Framework.Log;
 using Framework.SQL;
 using Framework.Model;
 

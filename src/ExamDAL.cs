@@ -7,7 +7,6 @@ using Framework.SQL;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Enum;
 using BELDARIO.Exam.Model.Filter;
-using BELDARIO.Exam.DALFactory;
 using SqlHelper = Framework.SQL.SqlHelper;
 using System.Data.SqlClient;
 using Framework.Model;

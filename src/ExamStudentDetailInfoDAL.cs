@@ -2,7 +2,6 @@ using Framework.Model;
 using Framework.SQL;
 
 using BELDARIO.Exam.Model.Entity;
-using Framework.Utilities;
 using SqlHelper = Framework.SQL.SqlHelper;
 
 

@@ -1,7 +1,6 @@
 using Framework.SQL;
 
 
-using BELDARIO.Exam.DALFactory;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Model.Filter;
 

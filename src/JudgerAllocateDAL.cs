@@ -2,7 +2,6 @@ using Framework.SQL;
 
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Model.Filter;
-using BELDARIO.Exam.DALFactory;
 
 namespace BELDARIO.Exam.SQLServerDAL
 {

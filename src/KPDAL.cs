@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 
 using Framework.Model;
 using Framework.SQL;
-using Framework.Utilities;
 
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Model.Filter;

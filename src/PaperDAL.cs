@@ -6,7 +6,6 @@ using BELDARIO.Exam.Model.Entity;
 using System.Data;
 
 using System.Transactions;
-using BELDARIO.Exam.DALFactory;
 using Framework.Model;
 using BELDARIO.Exam.Model.Filter;
 using BELDARIO.Exam.Enum;

@@ -1,7 +1,6 @@
 using System.Data;
 using Framework.Model;
 using Framework.SQL;
-using Framework.Utilities;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Model.Filter;
 

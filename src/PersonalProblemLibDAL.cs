@@ -1,7 +1,6 @@
 using BELDARIO.Exam.Model.Entity;
 using Framework.SQL;
 using BELDARIO.Exam.Model.Filter;
-using Framework.Model.AdvanceApi;
 
 namespace BELDARIO.Exam.SQLServerDAL
 {

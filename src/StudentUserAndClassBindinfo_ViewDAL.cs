@@ -1,4 +1,3 @@
-using Framework.Utilities;
 using Framework.Model;
 using Framework.SQL;
 

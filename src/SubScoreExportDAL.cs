@@ -1,5 +1,4 @@
 using Framework.SQL;
-using Framework.Provider;
 
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.Model.Filter;

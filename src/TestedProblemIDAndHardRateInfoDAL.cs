@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Framework.Model;
 using Framework.SQL;
-using Framework.Utilities;
 using SqlHelper = Framework.SQL.SqlHelper;
 using BELDARIO.Exam.Model.Entity;
 

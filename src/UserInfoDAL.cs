@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using Framework.Log;
 using Framework.Model;
 using Framework.SQL;
 using BELDARIO.Exam.Model.Entity;

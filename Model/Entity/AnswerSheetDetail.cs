@@ -1,0 +1,15 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>One answer on an answer sheet (table AnswerSheetDetail).</summary>
+    public class AnswerSheetDetail : Entity_Root
+    {
+        public int? AnswerSheetID { get; set; }
+        public int? ExamID { get; set; }
+        public int? ProbID { get; set; }
+        public int? ProblemTypeID { get; set; }
+        public string StudentSubjectFileName { get; set; }
+        public byte[] StudentSubjectAnswer { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A base code (table b_base_code).</summary>
+    public class BaseCode : Entity_Root
+    {
+    }
+}

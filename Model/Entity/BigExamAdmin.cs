@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An administrator of a big exam (table BigExamAdmin).</summary>
+    public class BigExamAdmin : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A base role (table b_role).</summary>
+    public class ComBaseRole : Entity_Root
+    {
+    }
+}

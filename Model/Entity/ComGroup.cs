@@ -1,0 +1,11 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A group or area (table b_group).</summary>
+    public class ComGroup : Entity_Root
+    {
+        public string GovernAreaCode { get; set; }
+        public string AreaCode { get; set; }
+    }
+}

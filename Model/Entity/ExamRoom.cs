@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An exam room (table ExamRoomInfo, view view_ExamRoomInfoDetail).</summary>
+    public class ExamRoom : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An imported paper (table ImportPapers).</summary>
+    public class ImportPaper : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>One judge's score of an answer (table JudgeDetails).</summary>
+    public class JudgeDetail : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A judger allocation (table JudgerAllocate).</summary>
+    public class JudgerAllocate : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An answer assigned to a judger (table JudgerAndASDBindInfo).</summary>
+    public class JudgerAndASDBindInfo : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A knowledge point (table Knowledge, view View_Knowledge).</summary>
+    public class KP : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An operation (table Operations).</summary>
+    public class Operation : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An audit of an organization's students (table OrgStudentsAudit).</summary>
+    public class OrgStudentsAudit : Entity_Root
+    {
+    }
+}

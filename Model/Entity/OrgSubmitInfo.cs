@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A submission of an organization (table OrgSumitInfo).</summary>
+    public class OrgSubmitInfo : Entity_Root
+    {
+    }
+}

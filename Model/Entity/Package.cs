@@ -1,0 +1,11 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>An exam or result package of an exam room (table Package).</summary>
+    public class Package : Entity_Root
+    {
+        public int? GenerateState { get; set; }
+        public int? ImportState { get; set; }
+    }
+}

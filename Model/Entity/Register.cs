@@ -1,0 +1,10 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A registration (tables Register and Register_bak).</summary>
+    public class Register : Entity_Root
+    {
+        public string IDCard { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A registration's exam center (table RegisterExamCenterBind).</summary>
+    public class RegisterExamCenterBind : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A role (table RoleInfos).</summary>
+    public class RoleInfos : Entity_Root
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Framework.Model;
+
+namespace BELDARIO.Exam.Model.Entity
+{
+    /// <summary>A session time (table SessionTime).</summary>
+    public class SessionTime : Entity_Root
+    {
+    }
+}
