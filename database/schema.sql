@@ -94,8 +94,7 @@ CREATE TABLE Package (id int IDENTITY(1,1) PRIMARY KEY, ExamRoomID int NULL, Exa
     ResultPackageImportState int NULL, DownloadState int NULL, UploadState int NULL);
 CREATE TABLE Papers (id int IDENTITY(1,1) PRIMARY KEY, PaperName nvarchar(200) NULL, PaperType int NULL,
     RoomID int NULL, LastEditor int NULL, Auditor nvarchar(50) NULL, CreatedTime datetime NULL);
-CREATE TABLE PaperDetails (id int IDENTITY(1,1) PRIMARY KEY, PaperId int NULL, ProbId int NULL, ProblemId int NULL,
-    InnerIndex int NULL);
+CREATE TABLE PaperDetails (id int IDENTITY(1,1) PRIMARY KEY, PaperId int NULL, ProbId int NULL, InnerIndex int NULL);
 CREATE TABLE PaperParam (id int IDENTITY(1,1) PRIMARY KEY, ParamName nvarchar(100) NULL);
 CREATE TABLE PaperStandardProperty (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE UserProbLib (id int IDENTITY(1,1) PRIMARY KEY, probId int NULL);
@@ -190,11 +189,10 @@ GO
 CREATE VIEW view_Paper AS SELECT id, PaperName, PaperType, RoomID, LastEditor, Auditor, CreatedTime
     FROM Papers;
 GO
--- PaperDetialsDAL (no Map) writes PaperDetails.ProblemId, PaperDetailsDAL writes ProbId: the view gives either as ProbId.
-CREATE VIEW view_paperDetal AS SELECT d.id, d.PaperId, COALESCE(d.ProbId, d.ProblemId) AS ProbId, d.InnerIndex,
+CREATE VIEW view_paperDetal AS SELECT d.id, d.PaperId, d.ProbId, d.InnerIndex,
     p.ProbTypeID, p.State, p.Difficulty, p.UsedCount, p.RightCount, p.ExposalDate
     FROM PaperDetails d
-    LEFT JOIN ProbInfo p ON p.id = COALESCE(d.ProbId, d.ProblemId);
+    LEFT JOIN ProbInfo p ON p.id = d.ProbId;
 GO
 CREATE VIEW view_PaperParam AS SELECT id, ParamName
     FROM PaperParam;
@@ -262,4 +260,15 @@ CREATE VIEW view_ProblemLibBrief_Kp AS SELECT l.id, l.ProbTypeID, l.State, l.Dif
     l.KPIDs, l.UserProbLibId, k.KPId AS KPID
     FROM View_ProblemLibBrief l
     LEFT JOIN Prob_KP k ON k.id = l.id;
+GO
+-- Stored procedures. Each takes the parameters that its caller sends.
+-- ProblemDAL.Remove: a problem with its content, attachment, knowledge points and extend properties.
+CREATE PROCEDURE sp_DeleteProblem @id int AS
+BEGIN
+    DELETE FROM ProContent WHERE ProblemID = @id;
+    DELETE FROM ProAttach WHERE ProblemID = @id;
+    DELETE FROM Prob_KP WHERE id = @id;
+    DELETE FROM ProExtendProperties WHERE ProbId = @id;
+    DELETE FROM ProbInfo WHERE id = @id;
+END
 GO

@@ -59,14 +59,14 @@ namespace BELDARIO.Exam.SQLServerDAL
             return this.FindBy_Base(query, tableName, null);
         }
         /// <summary>
-        /// The query is ignored. With index 0 and count 0, the total counts all rows in the table.
+        /// With index 0 and count 0, the total counts the rows of the table that the query matches.
         /// </summary>
         public int CountInTable(Query query)
         {
             int total = 0;
             int index = 0;
             int count = 0;
-            FindAll_Base(tableName, index, count, ref total);
+            FindBy_Base(query, index, count, ref total, tableName);
             return total;
         }
         public IList<Exams> FindBy(Query query, int index, int count, ref int total)
@@ -144,11 +144,11 @@ namespace BELDARIO.Exam.SQLServerDAL
         {
             try
             {
-                // Only this first delete is recursive. The other three fail on non-empty folders.
+                // Each delete is recursive, so the folders go with their files.
                 System.IO.Directory.Delete(AnswerSheetDetailDAL.SubjectAnswerFileDirectory + "/" + examId, true);
-                System.IO.Directory.Delete(PackageDirectory + "/exam/" + examId);
-                System.IO.Directory.Delete(PackageDirectory + "/result/" + examId);
-                System.IO.Directory.Delete(AnswerFilesDirectory + "/" + examId);
+                System.IO.Directory.Delete(PackageDirectory + "/exam/" + examId, true);
+                System.IO.Directory.Delete(PackageDirectory + "/result/" + examId, true);
+                System.IO.Directory.Delete(AnswerFilesDirectory + "/" + examId, true);
             }
             catch
             {

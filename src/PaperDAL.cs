@@ -56,7 +56,7 @@ namespace BELDARIO.Exam.SQLServerDAL
             // The generated id must be known before the details are inserted, since each detail
             // stores it.
             entity.Id = this.Add_Base(entity, tableName);
-            PaperDetialsDAL paperDetailsDAL = new PaperDetialsDAL();
+            PaperDetailsDAL paperDetailsDAL = new PaperDetailsDAL();
 
             // A null ProbsCollection throws here. The inserts are not in a transaction.
             foreach (PaperDetails probDetail in entity.ProbsCollection)
@@ -76,7 +76,7 @@ namespace BELDARIO.Exam.SQLServerDAL
             if (entity.ProbsCollection != null && entity.ProbsCollection.Count != 0)
             {
                 //origin details
-                PaperDetialsDAL paperDetailsDAL = new PaperDetialsDAL();
+                PaperDetailsDAL paperDetailsDAL = new PaperDetailsDAL();
                 Query query = new Query();
                 query.AddAndCriterion(new Criterion("paperID", entity.Id));
                 // All old details are removed before re-adding, so the collection replaces them

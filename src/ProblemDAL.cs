@@ -191,9 +191,7 @@ namespace BELDARIO.Exam.SQLServerDAL
                 }
                 new ProblemContentDAL().Add(pc, true);
 
-                // This checks for null only, so an empty file name still creates an attachment
-                // row.
-                if (entity.AttachFileName != null)
+                if (!string.IsNullOrEmpty(entity.AttachFileName))
                 {
                     ProblemAttach pa = new ProblemAttach()
                     {

@@ -373,8 +373,8 @@ namespace Framework.SQL
                 {
                     values.Insert(0, new KeyValuePair<string, object>(IdColumn, entity.Id));
                 }
-                sql = "INSERT INTO " + Quote(tableOrProcedure) + " (" + string.Join(", ", values.Select(v => Quote(v.Key)))
-                    + ") VALUES (" + string.Join(", ", values.Select(v => AddParameter(parameters, v.Value))) + "); SELECT SCOPE_IDENTITY()";
+                sql = "INSERT INTO " + Quote(tableOrProcedure) + (values.Count == 0 ? " DEFAULT VALUES" : " (" + string.Join(", ", values.Select(v => Quote(v.Key)))
+                    + ") VALUES (" + string.Join(", ", values.Select(v => AddParameter(parameters, v.Value))) + ")") + "; SELECT SCOPE_IDENTITY()";
             }
             object id = SqlHelper.ExecuteScalar(connectionString, commandType, sql, parameters.ToArray());
             return id == null || id is DBNull ? 0 : Convert.ToInt32(id);

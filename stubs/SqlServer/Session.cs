@@ -1,6 +1,7 @@
 // Stand-in for SQL Server, not SQL Server: one TDS session over its own SQLite connection.
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using SQLitePCL;
 
@@ -20,7 +21,7 @@ internal class Session : IDisposable
         this.client = client;
         db = new SqliteConnection(server.ConnectionString);
         db.Open();
-        db.CreateFunction("getdate", () => DateTime.Now.ToString(Tds.DateFormat), false);
+        db.CreateFunction("getdate", () => DateTime.Now.ToString(Tds.DateFormat, Tds.Inv), false);
         db.CreateFunction("object_id", (string n) => n == null ? null : TSql.Name(n).ToLowerInvariant(), false);
         Run("CREATE TEMP VIEW SysColumns AS SELECT lower(m.name) AS id, p.name COLLATE NOCASE AS name"
             + " FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE m.type IN ('table', 'view')");
@@ -61,11 +62,7 @@ internal class Session : IDisposable
         }
         catch (Exception)
         {
-            // client gone or server stopped
-        }
-        finally
-        {
-            Dispose();
+            Dispose(); // client gone or server stopped
         }
     }
 
@@ -264,7 +261,7 @@ internal class Session : IDisposable
         int type = BitConverter.ToUInt16(data, p);
         if (type is not (5 or 7 or 8))
         {
-            throw new NotSupportedException($"Transaction manager request {type} (distributed transactions) is not supported by the SQL Server stand-in");
+            throw new NotSupportedException($"Transaction manager request {type} (distributed transaction) is not supported");
         }
         if (type != 5)
         {
@@ -417,7 +414,7 @@ internal class Session : IDisposable
             long l => raw.sqlite3_bind_int64(st, i, l),
             double d => raw.sqlite3_bind_double(st, i, d),
             byte[] b => raw.sqlite3_bind_blob(st, i, b),
-            _ => raw.sqlite3_bind_text(st, i, Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)),
+            _ => raw.sqlite3_bind_text(st, i, Convert.ToString(v, Tds.Inv)),
         };
     }
 
@@ -434,35 +431,17 @@ internal class Session : IDisposable
     private static ColType TypeOf(string decl, List<object[]> rows, int i)
     {
         var d = (decl ?? "").ToLowerInvariant();
-        bool Has(params string[] keys) => keys.Any(d.Contains);
-        if (Has("bigint"))
+        var values = rows.Select(r => r[i]).Where(v => v != null).ToList();
+        var type = d.Contains("bigint") ? ColType.BigInt : d.Contains("int") ? ColType.Int
+            : Regex.IsMatch(d, "float|real|dec|num|double|money") ? ColType.Float : d.Contains("bit") ? ColType.Bit
+            : Regex.IsMatch(d, "date|time") ? ColType.Date : Regex.IsMatch(d, "binary|image|blob") ? ColType.Binary : ColType.Text;
+        if (type == ColType.Int && values.Any(v => v is long l && l != (int)l))
         {
             return ColType.BigInt;
         }
-        if (Has("int"))
-        {
-            return rows.All(r => r[i] is not long v || v == (int)v) ? ColType.Int : ColType.BigInt;
-        }
-        if (Has("float", "real", "dec", "num", "double", "money"))
-        {
-            return ColType.Float;
-        }
-        if (Has("bit"))
-        {
-            return ColType.Bit;
-        }
-        if (Has("date", "time"))
-        {
-            return ColType.Date;
-        }
-        if (Has("binary", "image", "blob"))
-        {
-            return ColType.Binary;
-        }
-        var values = rows.Select(r => r[i]).Where(v => v != null).ToList();
         if (d != "" || values.Count == 0)
         {
-            return ColType.Text;
+            return type;
         }
         return values.All(v => v is long) ? ColType.BigInt
             : values.All(v => v is long or double) ? ColType.Float

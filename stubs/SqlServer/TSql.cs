@@ -30,7 +30,7 @@ internal static class TSql
     private static readonly Regex ProcRx = new(@"^(?:\s*--[^\n]*\n)*\s*(?:CREATE|ALTER)\s+(?:OR\s+ALTER\s+)?PROC(?:EDURE)?\s+([\w\[\]\.]+)(.*?)(?<![@\w])AS\b(.*)$", IS);
     private static readonly Regex ParamRx = new(@"^\s*(@\w+)\s+[^=]+?(?:=\s*(.+?))?(?:\s+OUT(?:PUT)?)?\s*$", IS);
     private static readonly Regex BeginEnd = new(@"^\s*BEGIN\b(.*)\bEND\s*;?\s*$", IS);
-    private static readonly Regex StmtStart = new(@"^\s*(SELECT|INSERT|UPDATE|DELETE|WITH)\b", I);
+    private static readonly Regex StmtStart = new(@"^\s*(SELECT|INSERT|UPDATE|DELETE|WITH|CREATE|ALTER|DROP)\b", I);
     private static readonly Regex Continues = new(@"(?:\bUNION|\bALL|\bEXCEPT|\bINTERSECT|\bAS|\()\s*$", I);
     private static readonly Regex InsertSelect = new(@"^\s*INSERT\b(?![\s\S]*\bVALUES\b)", I);
 
@@ -159,13 +159,14 @@ internal static class TSql
         foreach (var line in body.Split('\n'))
         {
             var m = StmtStart.Match(line);
+            sb.Append('\n');
             if (m.Success && depth == 0 && current.Trim() != "" && !Continues.IsMatch(current)
                 && !(m.Groups[1].Value.Equals("SELECT", StringComparison.OrdinalIgnoreCase) && InsertSelect.IsMatch(current)))
             {
-                sb.Append(';');
+                sb.Append(';'); // at the line start: the previous line may end in a comment
                 current = "";
             }
-            sb.Append('\n').Append(line);
+            sb.Append(line);
             current = line.Contains(';') ? line[(line.LastIndexOf(';') + 1)..] : current + "\n" + line;
             depth += line.Count(ch => ch == '(') - line.Count(ch => ch == ')');
         }

@@ -10,7 +10,7 @@ internal enum ColType { Int, BigInt, Float, Bit, Date, Text, Binary }
 internal class Tds
 {
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
-    private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+    public static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     private static readonly DateTime Epoch = new(1900, 1, 1);
 
     // TYPE_INFO per ColType: INTN 4/8, FLTN 8, BITN, DATETIMN, nvarchar(max), varbinary(max).
@@ -87,8 +87,7 @@ internal class Tds
         b.Write((byte)16);
         b.Write((ushort)message.Length);
         b.Write(Encoding.Unicode.GetBytes(message));
-        b.Write((byte)0);
-        b.Write((byte)0);
+        b.Write((ushort)0); // server and procedure names
         b.Write(1);
         w.Write((byte)0xAA);
         w.Write((ushort)body.Length);
@@ -243,7 +242,7 @@ internal class Tds
                 n = r.ReadInt32();
                 return Decode(type, n < 0 ? null : r.ReadBytes(n));
             default:
-                throw new NotSupportedException($"Parameter type 0x{type:X2} is not supported by the SQL Server stand-in");
+                throw new NotSupportedException($"Parameter type 0x{type:X2} is not supported");
         }
     }
 
