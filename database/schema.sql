@@ -1,4 +1,4 @@
--- Tables and views of the BELDARIO exam database (SQL Server; no stored procedures here).
+-- The BELDARIO exam database (SQL Server): tables, views, then the stored procedures that the DALs call.
 -- Column names are those the DALs map; Prob_KP.id holds the problem id (not a key).
 
 CREATE TABLE AcademicYear (id int IDENTITY(1,1) PRIMARY KEY);
@@ -11,7 +11,7 @@ CREATE TABLE AnswerSheet (id int IDENTITY(1,1) PRIMARY KEY, ExamID int NULL, Exa
 CREATE TABLE AnswerSheetDetail (id int IDENTITY(1,1) PRIMARY KEY, AnswerSheetID int NULL, ExamID int NULL,
     ProID int NULL, ProbTypeID int NULL, InnerIndex int NULL, KPId int NULL, StudentObjectAnswer nvarchar(max) NULL,
     StudentSubjectAnswer varbinary(max) NULL, StudentSubjectFileName nvarchar(260) NULL, Score float NULL,
-    JudgeState int NULL, IsProcessingJudge bit NULL);
+    JudgeState int NULL, IsProcessingJudge bit NULL, OriginalScore float NULL);
 CREATE TABLE b_base_code (id int IDENTITY(1,1) PRIMARY KEY, code_type nvarchar(50) NULL, Code nvarchar(50) NULL);
 CREATE TABLE BigExamAdmin (id int IDENTITY(1,1) PRIMARY KEY, examID int NULL, AdminType int NULL);
 CREATE TABLE CenterExamLog (id int IDENTITY(1,1) PRIMARY KEY);
@@ -64,7 +64,7 @@ CREATE TABLE ExamIdentityUserBindInfos (id int IDENTITY(1,1) PRIMARY KEY, UserID
 CREATE TABLE ExamKP (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE ExamOpenInfo (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE ExamPaper (id int IDENTITY(1,1) PRIMARY KEY);
-CREATE TABLE ExamProblems (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL);
+CREATE TABLE ExamProblems (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL, ExamID int NULL, Score float NULL);
 CREATE TABLE ExamRegisterConfig (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE ExamRoomInfo (id int IDENTITY(1,1) PRIMARY KEY, ExamId int NULL, ExamCenterId int NULL,
     ExamSchoolId int NULL);
@@ -85,7 +85,8 @@ CREATE TABLE JudgeGroupAndUserBindinfos (id int IDENTITY(1,1) PRIMARY KEY, Judge
 CREATE TABLE JudgerAllocate (id int IDENTITY(1,1) PRIMARY KEY, JudgerType int NULL);
 CREATE TABLE JudgerAndASDBindInfo (id int IDENTITY(1,1) PRIMARY KEY, ASDID int NULL, JudgeState int NULL);
 CREATE TABLE Knowledge (id int IDENTITY(1,1) PRIMARY KEY, KPCode nvarchar(50) NULL, paperID int NULL);
-CREATE TABLE ScoreStatisticsResult (id int IDENTITY(1,1) PRIMARY KEY, GroupID int NULL);
+CREATE TABLE ScoreStatisticsResult (id int IDENTITY(1,1) PRIMARY KEY, GroupID int NULL, ExamID int NULL, KPId int NULL,
+    SchoolId int NULL, AverageScore float NULL);
 CREATE TABLE Notice (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE Operations (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE OrgStudentsAudit (id int IDENTITY(1,1) PRIMARY KEY, SchoolId int NULL);
@@ -127,7 +128,8 @@ CREATE TABLE JCXX0101 (id int IDENTITY(1,1) PRIMARY KEY, XXDM nvarchar(50) NULL,
     CZDH nvarchar(50) NULL, DZXX nvarchar(100) NULL, ZYDZ nvarchar(100) NULL, LSYG nvarchar(max) NULL,
     B_GroupID int NULL, SchoolID int NULL);
 CREATE TABLE SchoolAttachToExamcenter (id int IDENTITY(1,1) PRIMARY KEY, ExamCenterID int NULL);
-CREATE TABLE SchoolExamScoreInfo (id int IDENTITY(1,1) PRIMARY KEY, SchoolId int NULL);
+CREATE TABLE SchoolExamScoreInfo (id int IDENTITY(1,1) PRIMARY KEY, SchoolId int NULL, ExamID int NULL,
+    StudentCount int NULL, AverageScore float NULL, HighestScore float NULL);
 CREATE TABLE Scopes (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE SessionTime (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE StudentUserAndClassBindinfo (id int IDENTITY(1,1) PRIMARY KEY, UserID int NULL, ClassID int NULL);
@@ -203,7 +205,7 @@ GO
 CREATE VIEW view_ProblemExtendProperties AS SELECT id, ProbId
     FROM ProExtendProperties;
 GO
-CREATE VIEW view_SchoolExamScoreInfoDetail AS SELECT id, SchoolId
+CREATE VIEW view_SchoolExamScoreInfoDetail AS SELECT id, SchoolId, ExamID, StudentCount, AverageScore, HighestScore
     FROM SchoolExamScoreInfo;
 GO
 CREATE VIEW View_AllUserInfo AS SELECT id, user_name, xm, Type, Group_ID, Active_Flag, RoleIDs, reg_date, login_num,
@@ -231,33 +233,17 @@ CREATE VIEW View_ProblemBrief AS SELECT p.id, p.ProbTypeID, p.State, p.Difficult
     LEFT JOIN ProAttach a ON a.ProblemID = p.id
     LEFT JOIN view_ProblemKPIDs k ON k.id = p.id;
 GO
-CREATE VIEW View_ProblemDetails AS SELECT id, ProbTypeID, State, Difficulty, UsedCount, RightCount, ExposalDate,
-    GenerateCount, PaperID, ProContent, ProContentText, ProDetail, ProDetailText, JudgeStandard, JudgeStandardCount,
-    DownLoadFileExtensionName, UploadFileExtensionName, IsUploadFileSameWithDownloadFile, FingerPrintCode, AnswerBin,
-    ProblemTypeName, FilePath, ProblemData, KPIDs
-    FROM View_ProblemBrief;
+CREATE VIEW View_ProblemDetails AS SELECT * FROM View_ProblemBrief;
 GO
-CREATE VIEW view_ProblemBrief_Kp AS SELECT b.id, b.ProbTypeID, b.State, b.Difficulty, b.UsedCount, b.RightCount,
-    b.ExposalDate, b.GenerateCount, b.PaperID, b.ProContent, b.ProContentText, b.ProDetail, b.ProDetailText,
-    b.JudgeStandard, b.JudgeStandardCount, b.DownLoadFileExtensionName, b.UploadFileExtensionName,
-    b.IsUploadFileSameWithDownloadFile, b.FingerPrintCode, b.AnswerBin, b.ProblemTypeName, b.FilePath, b.ProblemData,
-    b.KPIDs, k.KPId AS KPID
+CREATE VIEW view_ProblemBrief_Kp AS SELECT b.*, k.KPId AS KPID
     FROM View_ProblemBrief b
     LEFT JOIN Prob_KP k ON k.id = b.id;
 GO
-CREATE VIEW View_ProblemLibBrief AS SELECT b.id, b.ProbTypeID, b.State, b.Difficulty, b.UsedCount, b.RightCount,
-    b.ExposalDate, b.GenerateCount, b.PaperID, b.ProContent, b.ProContentText, b.ProDetail, b.ProDetailText,
-    b.JudgeStandard, b.JudgeStandardCount, b.DownLoadFileExtensionName, b.UploadFileExtensionName,
-    b.IsUploadFileSameWithDownloadFile, b.FingerPrintCode, b.AnswerBin, b.ProblemTypeName, b.FilePath, b.ProblemData,
-    b.KPIDs, u.id AS UserProbLibId
+CREATE VIEW View_ProblemLibBrief AS SELECT b.*, u.id AS UserProbLibId
     FROM View_ProblemBrief b
     INNER JOIN UserProbLib u ON u.probId = b.id;
 GO
-CREATE VIEW view_ProblemLibBrief_Kp AS SELECT l.id, l.ProbTypeID, l.State, l.Difficulty, l.UsedCount, l.RightCount,
-    l.ExposalDate, l.GenerateCount, l.PaperID, l.ProContent, l.ProContentText, l.ProDetail, l.ProDetailText,
-    l.JudgeStandard, l.JudgeStandardCount, l.DownLoadFileExtensionName, l.UploadFileExtensionName,
-    l.IsUploadFileSameWithDownloadFile, l.FingerPrintCode, l.AnswerBin, l.ProblemTypeName, l.FilePath, l.ProblemData,
-    l.KPIDs, l.UserProbLibId, k.KPId AS KPID
+CREATE VIEW view_ProblemLibBrief_Kp AS SELECT l.*, k.KPId AS KPID
     FROM View_ProblemLibBrief l
     LEFT JOIN Prob_KP k ON k.id = l.id;
 GO
@@ -270,5 +256,188 @@ BEGIN
     DELETE FROM Prob_KP WHERE id = @id;
     DELETE FROM ProExtendProperties WHERE ProbId = @id;
     DELETE FROM ProbInfo WHERE id = @id;
+END
+GO
+-- Answer sheets and scoring. An answer's full marks are its problem's ExamProblems.Score in the exam;
+-- an objective answer is a StudentObjectAnswer, right when it equals the problem's ProContent.JudgeStandard;
+-- a single-choice problem has JudgeStandardCount = 1. An answer without a score is not judged yet and
+-- is left out of the analysis reads.
+-- AnswerSheetDAL.ExecSP: the sheet's student is online now.
+CREATE PROCEDURE sp_keepOnline @ID int AS
+BEGIN
+    UPDATE AnswerSheet SET LastContact = GETDATE() WHERE id = @ID;
+END
+GO
+-- AnswerSheetDAL.ExecSP: each answer of the exam keeps its present score as its original score.
+CREATE PROCEDURE SaveOriginalScores @ExamID int AS
+BEGIN
+    UPDATE AnswerSheetDetail SET OriginalScore = Score WHERE ExamID = @ExamID;
+END
+GO
+-- AnswerSheetDetailDAL.JudgeRadio: the exam's single-choice answers get full marks when right, else 0.
+CREATE PROCEDURE Procedure_JudgeRadio @examid int AS
+BEGIN
+    UPDATE AnswerSheetDetail SET Score = CASE WHEN StudentObjectAnswer =
+            (SELECT c.JudgeStandard FROM ProContent c WHERE c.ProblemID = AnswerSheetDetail.ProID)
+        THEN (SELECT p.Score FROM ExamProblems p WHERE p.ExamID = AnswerSheetDetail.ExamID AND p.ProblemID = AnswerSheetDetail.ProID)
+        ELSE 0 END
+    WHERE ExamID = @examid AND ProID IN (SELECT c.ProblemID FROM ProContent c WHERE c.JudgeStandardCount = 1);
+END
+GO
+-- AnswerSheetDetailDAL.ReJudgeObject: all objective answers of the exam, full marks when right, else 0.
+CREATE PROCEDURE Procedure_ReJudgeObject @ExamID int AS
+BEGIN
+    UPDATE AnswerSheetDetail SET Score = CASE WHEN StudentObjectAnswer =
+            (SELECT c.JudgeStandard FROM ProContent c WHERE c.ProblemID = AnswerSheetDetail.ProID)
+        THEN (SELECT p.Score FROM ExamProblems p WHERE p.ExamID = AnswerSheetDetail.ExamID AND p.ProblemID = AnswerSheetDetail.ProID)
+        ELSE 0 END
+    WHERE ExamID = @ExamID AND StudentObjectAnswer IS NOT NULL;
+END
+GO
+-- AnswerSheetDetailDAL.RetrieveJudgeObjectByPagingSheet: the objective answers of the exam's sheets
+-- numbered @PagingSheetRowNo + 1 to @PagingSheetRowNo + @PagingSheetPageSize in sheet (id) order.
+CREATE PROCEDURE Procedure_RetrieveObjectByPagingSheet @ExamID int, @PagingSheetRowNo int, @PagingSheetPageSize int AS
+BEGIN
+    SELECT d.* FROM AnswerSheetDetail d
+    INNER JOIN (SELECT s.id, ROW_NUMBER() OVER (ORDER BY s.id) AS SheetNo FROM AnswerSheet s WHERE s.ExamID = @ExamID) n
+        ON n.id = d.AnswerSheetID
+    WHERE d.StudentObjectAnswer IS NOT NULL
+        AND n.SheetNo BETWEEN @PagingSheetRowNo + 1 AND @PagingSheetRowNo + @PagingSheetPageSize
+    ORDER BY n.SheetNo, d.id;
+END
+GO
+-- ExamDAL.Save(id): the exam's answers with neither an objective nor a subjective answer get 0.
+CREATE PROCEDURE SP_SetZeroScoreOnNoAnswer @Id int AS
+BEGIN
+    UPDATE AnswerSheetDetail SET Score = 0
+    WHERE ExamID = @Id AND StudentObjectAnswer IS NULL AND StudentSubjectAnswer IS NULL;
+END
+GO
+-- ExamDAL.CalculateSubjectScore: each sheet's ObjScore is the sum of its objective answers' scores.
+CREATE PROCEDURE Proc_CalcuObjScore @Id int AS
+BEGIN
+    UPDATE AnswerSheet SET ObjScore = ISNULL((SELECT SUM(d.Score) FROM AnswerSheetDetail d
+        WHERE d.AnswerSheetID = AnswerSheet.id AND d.StudentObjectAnswer IS NOT NULL), 0)
+    WHERE ExamID = @Id;
+END
+GO
+-- AnswerSheetDetailWithKpIdDAL.GetASDWithKPID: the exam's answers that lost marks, one row per knowledge
+-- point of the problem (KPId NULL when it has none).
+CREATE PROCEDURE Proc_GetErrorDetail @examid int AS
+BEGIN
+    SELECT d.id, d.AnswerSheetID, d.ProID AS ProbID, d.Score, k.KPId
+    FROM AnswerSheetDetail d
+    INNER JOIN ExamProblems p ON p.ExamID = d.ExamID AND p.ProblemID = d.ProID
+    LEFT JOIN Prob_KP k ON k.id = d.ProID
+    WHERE d.ExamID = @examid AND d.Score < p.Score
+    ORDER BY d.id, k.KPId;
+END
+GO
+-- TestedProblemIDAndHardRateInfoDAL.GetInfos: each problem of the exam and the share of its scored
+-- answers that got no marks (NULL when none is scored).
+CREATE PROCEDURE Proc_GetProblemIDAndHardRate @examid int AS
+BEGIN
+    SELECT p.ProblemID, AVG(CASE WHEN d.Score = 0 THEN CAST(1 AS float) WHEN d.Score > 0 THEN CAST(0 AS float) END) AS HardRate
+    FROM ExamProblems p
+    LEFT JOIN AnswerSheetDetail d ON d.ExamID = p.ExamID AND d.ProID = p.ProblemID
+    WHERE p.ExamID = @examid
+    GROUP BY p.ProblemID
+    ORDER BY p.ProblemID;
+END
+GO
+-- ScoreStaticsDAL.ExecKpStatistics on a school's server: the average score per knowledge point of the
+-- exam's answers, of class @GroupID's students when given, else of all. A school server's rows are its
+-- own (SchoolId NULL); @firstThisExam first deletes its earlier rows of those knowledge points.
+CREATE PROCEDURE Procedure_GetScoreStatistics_school @examid int, @firstThisExam bit, @GroupID int = NULL AS
+BEGIN
+    DELETE FROM ScoreStatisticsResult WHERE @firstThisExam = 1 AND SchoolId IS NULL
+        AND KPId IN (SELECT k.KPId FROM AnswerSheetDetail d INNER JOIN Prob_KP k ON k.id = d.ProID WHERE d.ExamID = @examid);
+    INSERT INTO ScoreStatisticsResult (ExamID, KPId, GroupID, AverageScore)
+    SELECT @examid, k.KPId, @GroupID, AVG(d.Score)
+    FROM AnswerSheetDetail d
+    INNER JOIN AnswerSheet s ON s.id = d.AnswerSheetID
+    INNER JOIN Prob_KP k ON k.id = d.ProID
+    WHERE d.ExamID = @examid AND (@GroupID IS NULL OR s.StudentClass = @GroupID)
+    GROUP BY k.KPId;
+END
+GO
+-- ScoreStaticsDAL.ExecKpStatistics on the centre: as above, one row per knowledge point and school;
+-- @firstThisExam first deletes the earlier rows of those knowledge points for the exam's schools.
+CREATE PROCEDURE Procedure_GetScoreStatistics_center @examid int, @firstThisExam bit, @GroupID int = NULL AS
+BEGIN
+    DELETE FROM ScoreStatisticsResult WHERE @firstThisExam = 1
+        AND KPId IN (SELECT k.KPId FROM AnswerSheetDetail d INNER JOIN Prob_KP k ON k.id = d.ProID WHERE d.ExamID = @examid)
+        AND SchoolId IN (SELECT s.SchoolId FROM AnswerSheet s WHERE s.ExamID = @examid);
+    INSERT INTO ScoreStatisticsResult (ExamID, KPId, SchoolId, GroupID, AverageScore)
+    SELECT @examid, k.KPId, s.SchoolId, @GroupID, AVG(d.Score)
+    FROM AnswerSheetDetail d
+    INNER JOIN AnswerSheet s ON s.id = d.AnswerSheetID
+    INNER JOIN Prob_KP k ON k.id = d.ProID
+    WHERE d.ExamID = @examid AND (@GroupID IS NULL OR s.StudentClass = @GroupID)
+    GROUP BY k.KPId, s.SchoolId;
+END
+GO
+-- ScoreAnalysisDAL.StartAnaylysis: per school, the count, average and highest total score
+-- (ObjScore + SubScore) of the exam's sheets, replacing the exam's earlier rows.
+CREATE PROCEDURE sp_scoreAnalysis @examId int AS
+BEGIN
+    DELETE FROM SchoolExamScoreInfo WHERE ExamID = @examId;
+    INSERT INTO SchoolExamScoreInfo (ExamID, SchoolId, StudentCount, AverageScore, HighestScore)
+    SELECT @examId, s.SchoolId, COUNT(*), AVG(ISNULL(s.ObjScore, 0) + ISNULL(s.SubScore, 0)),
+        MAX(ISNULL(s.ObjScore, 0) + ISNULL(s.SubScore, 0))
+    FROM AnswerSheet s
+    WHERE s.ExamID = @examId
+    GROUP BY s.SchoolId;
+END
+GO
+-- UserInfoDAL.Add: a user from the given columns; returns the new id (@Id is accepted, not used).
+CREATE PROCEDURE SP_InsertUser @Id int = NULL, @user_name nvarchar(50) = NULL, @xm nvarchar(50) = NULL,
+    @Type int = NULL, @Group_ID int = NULL, @Active_Flag int = NULL, @RoleIDs nvarchar(200) = NULL,
+    @reg_date datetime = NULL, @login_num int = NULL, @last_login_date datetime = NULL,
+    @current_login_date datetime = NULL, @YWXM nvarchar(100) = NULL, @XMPY nvarchar(100) = NULL,
+    @CYM nvarchar(50) = NULL, @CSRQ datetime = NULL, @CSDM nvarchar(50) = NULL, @JG nvarchar(50) = NULL,
+    @MZM nvarchar(50) = NULL, @GJDQM nvarchar(50) = NULL, @SFZJLXM nvarchar(50) = NULL, @SFZJH nvarchar(50) = NULL,
+    @HYZKM nvarchar(50) = NULL, @GATQWM nvarchar(50) = NULL, @ZZMMM nvarchar(50) = NULL, @JKZKM nvarchar(50) = NULL,
+    @XYZJM nvarchar(50) = NULL, @ZP varbinary(max) = NULL, @RYH nvarchar(50) = NULL, @SFZJYXQ nvarchar(50) = NULL,
+    @SFDSZN bit = NULL, @XXM nvarchar(50) = NULL AS
+BEGIN
+    INSERT INTO UserInfo (user_name, xm, Type, Group_ID, Active_Flag, RoleIDs, reg_date, login_num, last_login_date,
+        current_login_date, YWXM, XMPY, CYM, CSRQ, CSDM, JG, MZM, GJDQM, SFZJLXM, SFZJH, HYZKM, GATQWM, ZZMMM, JKZKM,
+        XYZJM, ZP, RYH, SFZJYXQ, SFDSZN, XXM)
+    VALUES (@user_name, @xm, @Type, @Group_ID, @Active_Flag, @RoleIDs, @reg_date, @login_num, @last_login_date,
+        @current_login_date, @YWXM, @XMPY, @CYM, @CSRQ, @CSDM, @JG, @MZM, @GJDQM, @SFZJLXM, @SFZJH, @HYZKM, @GATQWM,
+        @ZZMMM, @JKZKM, @XYZJM, @ZP, @RYH, @SFZJYXQ, @SFDSZN, @XXM);
+    SELECT CAST(SCOPE_IDENTITY() AS int) AS Id;
+END
+GO
+-- UserInfoDAL.Save: user @Id; a column whose parameter is not given keeps its value.
+CREATE PROCEDURE SP_UpdateUser @Id int, @user_name nvarchar(50) = NULL, @xm nvarchar(50) = NULL,
+    @Type int = NULL, @Group_ID int = NULL, @Active_Flag int = NULL, @RoleIDs nvarchar(200) = NULL,
+    @reg_date datetime = NULL, @login_num int = NULL, @last_login_date datetime = NULL,
+    @current_login_date datetime = NULL, @YWXM nvarchar(100) = NULL, @XMPY nvarchar(100) = NULL,
+    @CYM nvarchar(50) = NULL, @CSRQ datetime = NULL, @CSDM nvarchar(50) = NULL, @JG nvarchar(50) = NULL,
+    @MZM nvarchar(50) = NULL, @GJDQM nvarchar(50) = NULL, @SFZJLXM nvarchar(50) = NULL, @SFZJH nvarchar(50) = NULL,
+    @HYZKM nvarchar(50) = NULL, @GATQWM nvarchar(50) = NULL, @ZZMMM nvarchar(50) = NULL, @JKZKM nvarchar(50) = NULL,
+    @XYZJM nvarchar(50) = NULL, @ZP varbinary(max) = NULL, @RYH nvarchar(50) = NULL, @SFZJYXQ nvarchar(50) = NULL,
+    @SFDSZN bit = NULL, @XXM nvarchar(50) = NULL AS
+BEGIN
+    UPDATE UserInfo SET user_name = ISNULL(@user_name, user_name), xm = ISNULL(@xm, xm), Type = ISNULL(@Type, Type),
+        Group_ID = ISNULL(@Group_ID, Group_ID), Active_Flag = ISNULL(@Active_Flag, Active_Flag),
+        RoleIDs = ISNULL(@RoleIDs, RoleIDs), reg_date = ISNULL(@reg_date, reg_date),
+        login_num = ISNULL(@login_num, login_num), last_login_date = ISNULL(@last_login_date, last_login_date),
+        current_login_date = ISNULL(@current_login_date, current_login_date), YWXM = ISNULL(@YWXM, YWXM),
+        XMPY = ISNULL(@XMPY, XMPY), CYM = ISNULL(@CYM, CYM), CSRQ = ISNULL(@CSRQ, CSRQ), CSDM = ISNULL(@CSDM, CSDM),
+        JG = ISNULL(@JG, JG), MZM = ISNULL(@MZM, MZM), GJDQM = ISNULL(@GJDQM, GJDQM),
+        SFZJLXM = ISNULL(@SFZJLXM, SFZJLXM), SFZJH = ISNULL(@SFZJH, SFZJH), HYZKM = ISNULL(@HYZKM, HYZKM),
+        GATQWM = ISNULL(@GATQWM, GATQWM), ZZMMM = ISNULL(@ZZMMM, ZZMMM), JKZKM = ISNULL(@JKZKM, JKZKM),
+        XYZJM = ISNULL(@XYZJM, XYZJM), ZP = ISNULL(@ZP, ZP), RYH = ISNULL(@RYH, RYH),
+        SFZJYXQ = ISNULL(@SFZJYXQ, SFZJYXQ), SFDSZN = ISNULL(@SFDSZN, SFDSZN), XXM = ISNULL(@XXM, XXM)
+    WHERE id = @Id;
+END
+GO
+-- UserInfoDAL.Remove: user @id.
+CREATE PROCEDURE SP_DeleteUser @id int AS
+BEGIN
+    DELETE FROM UserInfo WHERE id = @id;
 END
 GO

@@ -61,7 +61,7 @@ namespace BELDARIO.Exam.SQLServerDAL
             Map("EndTimeIsNull", "ExamEndTime");
             Map("LastContactLessThan", "LastContact");
             Map("StudentNameLike", "StudentName");
-            Map("UserIds", "SchoolId");
+            Map("UserIds", "StudentId");
             Map("ClassId", "StudentClass");
             Map("SchoolIds", "SchoolId");
             Map("SubPassedEqual", "SubPassed");

@@ -1,3 +1,4 @@
+using System;
 using Framework.Model;
 
 namespace BELDARIO.Exam.Model.Entity
@@ -14,6 +15,8 @@ namespace BELDARIO.Exam.Model.Entity
         public double? SubjectiveScore { get; set; }
         public double? ObjectiveScore { get; set; }
         public int? PaperJudgeState { get; set; }
+        /// <summary>When the student last reported being online (procedure sp_keepOnline).</summary>
+        public DateTime? LastContact { get; set; }
         [Extend]
         public int? AnswerSheetId { get; set; }
     }

@@ -11,5 +11,9 @@ namespace BELDARIO.Exam.Model.Entity
         public int? ProblemTypeID { get; set; }
         public string StudentSubjectFileName { get; set; }
         public byte[] StudentSubjectAnswer { get; set; }
+        public string StudentObjectAnswer { get; set; }
+        public double? Score { get; set; }
+        /// <summary>The score kept before judging (procedure SaveOriginalScores).</summary>
+        public double? OriginalScore { get; set; }
     }
 }
