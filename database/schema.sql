@@ -1,5 +1,6 @@
 -- The BELDARIO exam database (SQL Server): tables, views, then the stored procedures that the DALs call.
--- Column names are those the DALs map; Prob_KP.id holds the problem id (not a key).
+-- Column names are those the DALs map; Prob_KP.id holds the problem id (not a key), and so does ProblemID.
+-- A problem's or paper's child rows are deleted with it (ON DELETE CASCADE).
 
 CREATE TABLE AcademicYear (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE AmbiguousDetails (id int IDENTITY(1,1) PRIMARY KEY, Score_1 float NULL, Score_2 float NULL,
@@ -95,22 +96,24 @@ CREATE TABLE Package (id int IDENTITY(1,1) PRIMARY KEY, ExamRoomID int NULL, Exa
     ResultPackageImportState int NULL, DownloadState int NULL, UploadState int NULL);
 CREATE TABLE Papers (id int IDENTITY(1,1) PRIMARY KEY, PaperName nvarchar(200) NULL, PaperType int NULL,
     RoomID int NULL, LastEditor int NULL, Auditor nvarchar(50) NULL, CreatedTime datetime NULL);
-CREATE TABLE PaperDetails (id int IDENTITY(1,1) PRIMARY KEY, PaperId int NULL, ProbId int NULL, InnerIndex int NULL);
 CREATE TABLE PaperParam (id int IDENTITY(1,1) PRIMARY KEY, ParamName nvarchar(100) NULL);
 CREATE TABLE PaperStandardProperty (id int IDENTITY(1,1) PRIMARY KEY);
-CREATE TABLE UserProbLib (id int IDENTITY(1,1) PRIMARY KEY, probId int NULL);
 CREATE TABLE ProbInfo (id int IDENTITY(1,1) PRIMARY KEY, ProbTypeID int NULL, State int NULL, Difficulty float NULL,
     UsedCount int NULL, RightCount int NULL, ExposalDate datetime NULL, GenerateCount int NULL, PaperID int NULL);
-CREATE TABLE Prob_KP (id int NULL, KPId int NULL, ItemType int NULL, Difficulty float NULL, State int NULL,
-    UseTime int NULL, Exposal datetime NULL, paperid int NULL, ProblemID int NULL);
-CREATE TABLE ProContent (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL, ProContent nvarchar(max) NULL,
-    ProContentText nvarchar(max) NULL, ProDetail nvarchar(max) NULL, ProDetailText nvarchar(max) NULL,
-    JudgeStandard nvarchar(max) NULL, JudgeStandardCount int NULL, DownLoadFileExtensionName nvarchar(50) NULL,
-    UploadFileExtensionName nvarchar(50) NULL, IsUploadFileSameWithDownloadFile bit NULL,
-    FingerPrintCode nvarchar(100) NULL, AnswerBin varbinary(max) NULL);
-CREATE TABLE ProAttach (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL, AttachType nvarchar(50) NULL,
-    FilePath nvarchar(260) NULL, ProblemData varbinary(max) NULL);
-CREATE TABLE ProExtendProperties (id int IDENTITY(1,1) PRIMARY KEY, ProbId int NULL);
+CREATE TABLE Prob_KP (id int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE, KPId int NULL, ItemType int NULL,
+    Difficulty float NULL, State int NULL, UseTime int NULL, Exposal datetime NULL, paperid int NULL, ProblemID AS (id));
+CREATE TABLE PaperDetails (id int IDENTITY(1,1) PRIMARY KEY, PaperId int NULL REFERENCES Papers(id) ON DELETE CASCADE,
+    ProbId int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE, InnerIndex int NULL);
+CREATE TABLE UserProbLib (id int IDENTITY(1,1) PRIMARY KEY, probId int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE);
+CREATE TABLE ProContent (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE,
+    ProContent nvarchar(max) NULL, ProContentText nvarchar(max) NULL, ProDetail nvarchar(max) NULL,
+    ProDetailText nvarchar(max) NULL, JudgeStandard nvarchar(max) NULL, JudgeStandardCount int NULL,
+    DownLoadFileExtensionName nvarchar(50) NULL, UploadFileExtensionName nvarchar(50) NULL,
+    IsUploadFileSameWithDownloadFile bit NULL, FingerPrintCode nvarchar(100) NULL, AnswerBin varbinary(max) NULL);
+CREATE TABLE ProAttach (id int IDENTITY(1,1) PRIMARY KEY, ProblemID int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE,
+    AttachType nvarchar(50) NULL, FilePath nvarchar(260) NULL, ProblemData varbinary(max) NULL);
+CREATE TABLE ProExtendProperties (id int IDENTITY(1,1) PRIMARY KEY,
+    ProbId int NULL REFERENCES ProbInfo(id) ON DELETE CASCADE);
 CREATE TABLE ProbExtendPropertyType (id int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(100) NULL);
 CREATE TABLE ProblemType (id int IDENTITY(1,1) PRIMARY KEY, ProblemTypeName nvarchar(100) NULL);
 CREATE TABLE Register (id int IDENTITY(1,1) PRIMARY KEY, IDCardNO nvarchar(50) NULL, OrgCode nvarchar(50) NULL,
@@ -172,7 +175,7 @@ GO
 CREATE VIEW view_ExamPaperDetail AS SELECT id
     FROM ExamPaper;
 GO
-CREATE VIEW view_ExamProblemsDetail AS SELECT e.id, e.ProblemID, c.ProContentText
+CREATE VIEW view_ExamProblemsDetail AS SELECT e.id, e.ExamID, e.ProblemID, e.Score, c.ProContentText
     FROM ExamProblems e
     LEFT JOIN ProContent c ON c.ProblemID = e.ProblemID;
 GO
@@ -248,13 +251,9 @@ CREATE VIEW view_ProblemLibBrief_Kp AS SELECT l.*, k.KPId AS KPID
     LEFT JOIN Prob_KP k ON k.id = l.id;
 GO
 -- Stored procedures. Each takes the parameters that its caller sends.
--- ProblemDAL.Remove: a problem with its content, attachment, knowledge points and extend properties.
+-- ProblemDAL.Remove: a problem; its child rows go with it (ON DELETE CASCADE).
 CREATE PROCEDURE sp_DeleteProblem @id int AS
 BEGIN
-    DELETE FROM ProContent WHERE ProblemID = @id;
-    DELETE FROM ProAttach WHERE ProblemID = @id;
-    DELETE FROM Prob_KP WHERE id = @id;
-    DELETE FROM ProExtendProperties WHERE ProbId = @id;
     DELETE FROM ProbInfo WHERE id = @id;
 END
 GO

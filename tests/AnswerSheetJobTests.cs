@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -8,7 +7,6 @@ using System.Text;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.SQLServerDAL;
 using Framework.Model;
-using Framework.SQL;
 using Xunit;
 using static BELDARIO.Exam.Tests.GenericDalTests;
 
@@ -16,8 +14,7 @@ namespace BELDARIO.Exam.Tests
 {
     /// <summary>
     /// Subjective-answer files and the stored-procedure jobs on answer sheets, scores and users.
-    /// Exams 6001 to 6015 and problems 60101 to 61303 are these tests' own; each test has a fresh answer
-    /// directory.
+    /// Exams 6001 to 6015 are these tests' own; each test has a fresh answer directory.
     /// </summary>
     [Collection("Database")]
     public class AnswerSheetJobTests : IDisposable
@@ -35,16 +32,11 @@ namespace BELDARIO.Exam.Tests
             Directory.Delete(directory, true);
         }
 
-        private static void Exec(string sql, params object[] values)
+        /// <summary>A new problem of the exam with its full marks, standard answer and knowledge points.</summary>
+        private static int Problem(int exam, double score, string standard = null, int count = 1, params int[] kps)
         {
-            SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.Text, sql,
-                values.Select((v, i) => new SqlParameter("@p" + i, v)).ToArray());
-        }
-
-        /// <summary>A problem of the exam with its full marks, standard answer and knowledge points.</summary>
-        private static void Problem(int exam, int problem, double score, string standard = null, int count = 1, params int[] kps)
-        {
-            Exec("INSERT INTO ExamProblems (ExamID, ProblemID, Score) VALUES (@p0, @p1, @p2)", exam, problem, score);
+            int problem = new ProblemDAL().AddBasicInfo(new Problem { State = 1 }, true);
+            new ExamProblemsDAL().Add(new ExamProblems { ExamID = exam, ProblemID = problem, Score = score });
             if (standard != null)
             {
                 new ProblemContentDAL().Add(new ProblemContent { ProblemID = problem, JudgeStandard = standard, JudgeStandardCount = count });
@@ -53,12 +45,12 @@ namespace BELDARIO.Exam.Tests
             {
                 new Prob_KPDAL().Add(new Prob_KP { ProblemID = problem, KPId = kp });
             }
+            return problem;
         }
 
         private static int Sheet(int exam, int student = 0, int school = 0, int cls = 0, double? obj = null, double? sub = null)
         {
-            int id = new AnswerSheetDAL().Add(new AnswerSheet { ExamID = exam, ExamSessionID = 61, UserID = student, ClassId = cls, ObjectiveScore = obj, SubjectiveScore = sub });
-            Exec("UPDATE AnswerSheet SET SchoolId = @p0 WHERE id = @p1", school, id);
+            int id = new AnswerSheetDAL().Add(new AnswerSheet { ExamID = exam, ExamSessionID = 61, UserID = student, ClassId = cls, ObjectiveScore = obj, SubjectiveScore = sub, SchoolId = school });
             return id;
         }
 
@@ -132,12 +124,12 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void JudgeRadioScoresSingleChoiceAnswers()
         {
-            Problem(6006, 60601, 5, "A");
-            Problem(6006, 60602, 4, "AB", 2);
+            int single = Problem(6006, 5, "A");
+            int multiple = Problem(6006, 4, "AB", 2);
             int sheet = Sheet(6006);
-            Detail(sheet, 6006, 60601, "A");
-            Detail(sheet, 6006, 60601, "B");
-            Detail(sheet, 6006, 60602, "AB");
+            Detail(sheet, 6006, single, "A");
+            Detail(sheet, 6006, single, "B");
+            Detail(sheet, 6006, multiple, "AB");
             new AnswerSheetDetailDAL().JudgeRadio(6006, 30);
             Assert.Equal(new double?[] { 5, 0, null }, Scores(6006));
         }
@@ -145,13 +137,13 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void ReJudgeObjectScoresAllObjectiveAnswersAgain()
         {
-            Problem(6007, 60701, 5, "A");
-            Problem(6007, 60702, 4, "AB", 2);
-            Problem(6007, 60703, 10);
+            int single = Problem(6007, 5, "A");
+            int multiple = Problem(6007, 4, "AB", 2);
+            int essay = Problem(6007, 10);
             int sheet = Sheet(6007);
-            Detail(sheet, 6007, 60701, "C", 5);
-            Detail(sheet, 6007, 60702, "AB");
-            Detail(sheet, 6007, 60703, null, 7, new byte[] { 1 });
+            Detail(sheet, 6007, single, "C", 5);
+            Detail(sheet, 6007, multiple, "AB");
+            Detail(sheet, 6007, essay, null, 7, new byte[] { 1 });
             new AnswerSheetDetailDAL().ReJudgeObject(6007);
             Assert.Equal(new double?[] { 0, 4, 7 }, Scores(6007));
         }
@@ -196,32 +188,30 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void GetASDWithKPIDReturnsAnswersThatLostMarksWithKnowledgePoints()
         {
-            Problem(6011, 61101, 5, null, 1, 6111, 6112);
-            Problem(6011, 61102, 3);
-            Problem(6011, 61103, 2, null, 1, 6113);
+            int first = Problem(6011, 5, null, 1, 6111, 6112);
+            int second = Problem(6011, 3);
+            int third = Problem(6011, 2, null, 1, 6113);
             int sheet = Sheet(6011);
-            int partial = Detail(sheet, 6011, 61101, "A", 2);
-            int wrong = Detail(sheet, 6011, 61102, "B", 0);
-            Detail(sheet, 6011, 61103, "C", 2);
-            Detail(sheet, 6011, 61101, "D");
+            int partial = Detail(sheet, 6011, first, "A", 2);
+            int wrong = Detail(sheet, 6011, second, "B", 0);
+            Detail(sheet, 6011, third, "C", 2);
+            Detail(sheet, 6011, first, "D");
             var rows = new AnswerSheetDetailWithKpIdDAL().GetASDWithKPID(6011).Select(r => $"{r.Id} {r.AnswerSheetID} {r.ProbID} {r.Score} {r.KPId}");
-            Assert.Equal(new[] { $"{partial} {sheet} 61101 2 6111", $"{partial} {sheet} 61101 2 6112", $"{wrong} {sheet} 61102 0 " }, rows);
+            Assert.Equal(new[] { $"{partial} {sheet} {first} 2 6111", $"{partial} {sheet} {first} 2 6112", $"{wrong} {sheet} {second} 0 " }, rows);
         }
 
         [Fact]
         public void GetInfosReturnsEachProblemsHardRate()
         {
-            Problem(6012, 61201, 3);
-            Problem(6012, 61202, 2);
-            Problem(6012, 61203, 1);
+            var problems = new[] { Problem(6012, 3), Problem(6012, 2), Problem(6012, 1) };
             int sheet = Sheet(6012);
             foreach (var score in new double?[] { 0, 0, 3, null })
             {
-                Detail(sheet, 6012, 61201, "A", score);
+                Detail(sheet, 6012, problems[0], "A", score);
             }
-            Detail(sheet, 6012, 61202, "A", 2);
+            Detail(sheet, 6012, problems[1], "A", 2);
             var infos = new TestedProblemIDAndHardRateInfoDAL().GetInfos(6012);
-            Assert.Equal(new int?[] { 61201, 61202, 61203 }, infos.Select(i => i.ProblemID));
+            Assert.Equal(problems.Cast<int?>(), infos.Select(i => i.ProblemID));
             Assert.Equal(2.0 / 3, infos[0].HardRate.Value, 6);
             Assert.Equal(new double?[] { 0, null }, infos.Skip(1).Select(i => i.HardRate));
         }
@@ -229,14 +219,14 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void ExecKpStatisticsBySchoolAndCentre()
         {
-            Problem(6013, 61301, 5, null, 1, 6131);
-            Problem(6013, 61302, 5, null, 1, 6132);
+            int first = Problem(6013, 5, null, 1, 6131);
+            int second = Problem(6013, 5, null, 1, 6132);
             var scores = new[] { (6011, 6021, 4.0, 2.0), (6011, 6022, 2.0, 0.0), (6012, 6023, 0.0, 1.0) };
-            foreach (var (school, cls, first, second) in scores)
+            foreach (var (school, cls, firstScore, secondScore) in scores)
             {
                 int sheet = Sheet(6013, school: school, cls: cls);
-                Detail(sheet, 6013, 61301, "A", first);
-                Detail(sheet, 6013, 61302, "A", second);
+                Detail(sheet, 6013, first, "A", firstScore);
+                Detail(sheet, 6013, second, "A", secondScore);
             }
             var dal = new ScoreStaticsDAL();
             Func<string> stats = () => string.Join(" ", dal.FindBy(Where("ExamID", 6013))

@@ -109,6 +109,69 @@ namespace BELDARIO.Exam.Tests
             Assert.Equal(3, total);
         }
 
+        private static int?[] Ids<T>(DAL<T> dal, Query query, string name, object value) where T : Entity_Root, new()
+        {
+            query.AddAndCriterion(new Criterion(name, value));
+            return dal.FindBy(query).Select(e => e.Id).OrderBy(i => i).ToArray();
+        }
+
+        [Fact]
+        public void OperatorWordsOfMapNames()
+        {
+            var codes = new BaseCodeDAL();
+            int ab = codes.Add(new BaseCode { Code_Type = "T1", Code = "OW-ab" });
+            int ba = codes.Add(new BaseCode { Code_Type = "T2", Code = "OW-ba" });
+            Func<Query> both = () => Where("Codes", new[] { "OW-ab", "OW-ba" });
+            Assert.Equal(new int?[] { ba }, Ids(codes, both(), "Code_Type_NOT", "T1"));
+            Assert.Equal(new int?[] { ba }, Ids(codes, both(), "Code_NotEqa", "OW-ab"));
+            Assert.Equal(new int?[] { ab }, Ids(codes, both(), "Code_LtMch", "OW-a"));
+            Assert.Equal(new int?[] { ba }, Ids(codes, both(), "Code_RtMch", "ba"));
+            Assert.Equal(new int?[] { ab }, Ids(codes, both(), "Code_RtNotMch", "ba"));
+
+            var packages = new PackageDAL();
+            packages.Add(new Package { GenerateState = 4201, ImportState = 1 });
+            int imported = packages.Add(new Package { GenerateState = 4201, ImportState = 2 });
+            Assert.Equal(new int?[] { imported }, Ids(packages, Where("GenerateState", 4201), "NotResultPackageImportState", 1));
+
+            var kps = new KPDAL();
+            int free = kps.Add(new KP { KPCode = "OW-K1" });
+            int fixedKp = kps.Add(new KP { KPCode = "OW-K2", PaperID = 5 });
+            Assert.Equal(new int?[] { fixedKp }, Ids(kps, Where("KPCodes", new[] { "OW-K1", "OW-K2" }), "ExcludeID", free));
+            Assert.Equal(new int?[] { free }, Ids(kps, Where("KPCodes", new[] { "OW-K1", "OW-K2" }), "OnlyNonPaperProblem", true));
+
+            var types = new ProblemExtendPropertyTypeDAL();
+            var typeIds = new[] { types.Add(new ProblemExtendPropertyType()), types.Add(new ProblemExtendPropertyType()) };
+            Assert.Equal(new int?[] { typeIds[1] }, Ids(types, Where("Ids", typeIds), "ExcludeIds", new List<int> { typeIds[0] }));
+
+            var parameters = new PaperParamDAL();
+            int one = parameters.Add(new PaperParamBasic { Name = "OW param one" });
+            int two = parameters.Add(new PaperParamBasic { Name = "OW param two" });
+            Assert.Equal(new int?[] { two }, Ids(parameters, Where("SolutionNameKeyWords", "param"), "IdIsNot", one));
+
+            var problems = new ProblemDAL();
+            var p = Enumerable.Range(0, 3).Select(i => problems.AddBasicInfo(new Problem { State = 1 }, true)).ToArray();
+            int paper = new PaperDAL().Add(new Paper { ProbsCollection = p.Select((id, i) => new PaperDetails { ProblemId = id, InnerIndex = i + 1 }).ToList() });
+            var query = Where("PaperId", paper);
+            query.AddAndCriterion(new Criterion("GreaterOrEqualThanInnerIndex", 2));
+            Assert.Equal(new int?[] { 2, 3 }, new PaperDetailsDAL().FindBy(query).Select(d => d.InnerIndex).OrderBy(i => i));
+
+            var backups = new DBBackUpDAL();
+            var backupIds = Enumerable.Range(1, 3).Select(m => backups.Add(new DBBackUp { BackUpTime = new DateTime(2026, m, 1) })).ToArray();
+            Assert.Equal(backupIds.Skip(1).Cast<int?>(), Ids(backups, Where("Ids", backupIds), "BackUpTimeRange", new[] { new DateTime(2026, 1, 15), new DateTime(2026, 3, 1) }));
+
+            int alpha = problems.AddFullEntity(new Problem { ProContentText = "OW alpha text", KPIDs = "81" });
+            int beta = problems.AddFullEntity(new Problem { ProContentText = "OW beta text", KPIDs = "81", PaperID = paper });
+            Func<string, object, IEnumerable<int?>> find = (name, value) =>
+            {
+                var q = Where("ProblemIds", new[] { alpha, beta });
+                q.AddAndCriterion(new Criterion(name, value));
+                return problems.FindBy(q, true).Select(e => e.Id);
+            };
+            Assert.Equal(new int?[] { beta }, find("NotInProblemIds", new[] { alpha }));
+            Assert.Equal(new int?[] { alpha }, find("ProblemKeywords", "alpha"));
+            Assert.Equal(new int?[] { alpha }, find("IsNotFixedPaperProblem", true));
+        }
+
         [Fact]
         public void CriterionOnMissingColumnThrowsSqlException()
         {
@@ -119,23 +182,25 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void ViewDalsReadFromViewsAndWriteTables()
         {
+            int paper = new PaperDAL().Add(new Paper { ProbsCollection = new List<PaperDetails>() });
+            int problem = new ProblemDAL().AddBasicInfo(new Problem { State = 1 }, true);
             var details = new PaperDetailsDAL();
-            int detailId = details.Add(new PaperDetails { PaperId = 4101, ProblemId = 77, InnerIndex = 2 });
-            var detail = Assert.Single(details.FindBy(Where("PaperId", 4101)));
-            Assert.Equal((detailId, 77, 2), (detail.Id.Value, detail.ProblemId.Value, detail.InnerIndex.Value));
+            int detailId = details.Add(new PaperDetails { PaperId = paper, ProblemId = problem, InnerIndex = 2 });
+            var detail = Assert.Single(details.FindBy(Where("PaperId", paper)));
+            Assert.Equal((detailId, problem, 2), (detail.Id.Value, detail.ProblemId.Value, detail.InnerIndex.Value));
 
             var sessions = new ExamSessionDAL();
             int sessionId = sessions.Add(new ExamSession());
             Assert.Equal(sessionId, Assert.Single(sessions.FindBy(Where("Ids", new[] { sessionId }))).Id);
 
             int classId = new ClasseDAL().Add(new Classe { ClassName = "Class 4102", GradeCode = "G1" });
-            SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.Text,
-                "INSERT INTO StudentUserAndClassBindinfo (UserID, ClassID) VALUES (@user, @class)",
-                new SqlParameter("@user", 4102), new SqlParameter("@class", classId));
+            int userId = new UserInfoDAL<UserInfo>().Add(new UserInfo { UserName = "user4102", RealName = "Cai" });
+            new StudentUserAndClassBindinfoDAL().Add(new StudentUserAndClassBindinfo { UserID = userId, ClassID = classId });
             var student = Assert.Single(new StudentUserAndClassBindinfo_ViewDAL().FindBy(Where("ClassIDs", new[] { classId })));
-            Assert.Equal(("Class 4102", "G1"), (student.ClassName, student.GradeCode));
+            Assert.Equal(("Class 4102", "G1", classId, "Cai"), (student.ClassName, student.GradeCode, student.ClassID.Value, student.RealName));
 
-            int sheetId = new AnswerSheetDAL().Add(new AnswerSheet { ExamID = 4103 });
+            int sheetId = new AnswerSheetDAL().Add(new AnswerSheet { ExamID = 4103, StudentName = "Dan" });
+            Assert.Equal("Dan", new AnswerSheetWithUserInfoDAL().FindBy(sheetId).RealName);
             SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.Text,
                 "INSERT INTO AnswerSheetDetail (AnswerSheetID, ExamID) VALUES (@sheet, 4103)", new SqlParameter("@sheet", sheetId));
             Assert.Single(new AnswerSheetDetailWithSheetAndExamInfoDAL().FindBy(Where("ExamIDs", new[] { 4103 })));
@@ -154,11 +219,12 @@ namespace BELDARIO.Exam.Tests
         [Fact]
         public void PaperProblemSaveUpdatesRowBehindView()
         {
-            new Prob_KPDAL().Add(new Prob_KP { ProblemID = 4104, KPId = 1, ProblemTypeId = 1 });
+            int problem = new ProblemDAL().AddBasicInfo(new Problem { State = 1 }, true);
+            new Prob_KPDAL().Add(new Prob_KP { ProblemID = problem, KPId = 1, ProblemTypeId = 1 });
             var dal = new PaperProblemDAL();
-            dal.Save(new PaperProblem { Id = 4104, ProblemTypeId = 5 });
-            Assert.Equal(5, dal.FindBy(4104).ProblemTypeId);
-            Assert.Equal(5, Assert.Single(new Prob_KPDAL().FindBy(Where("ID", 4104))).ProblemTypeId);
+            dal.Save(new PaperProblem { Id = problem, ProblemTypeId = 5 });
+            Assert.Equal(5, dal.FindBy(problem).ProblemTypeId);
+            Assert.Equal(5, Assert.Single(new Prob_KPDAL().FindBy(Where("ID", problem))).ProblemTypeId);
         }
     }
 }

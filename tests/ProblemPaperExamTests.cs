@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using BELDARIO.Exam.Enum;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.SQLServerDAL;
 using Framework.Model;
-using Framework.SQL;
 using Xunit;
 using static BELDARIO.Exam.Tests.GenericDalTests;
 
@@ -26,12 +23,6 @@ namespace BELDARIO.Exam.Tests
                 AttachData = attach == null ? null : new byte[] { 1, 2, 3 },
                 ExtendProperties = new List<ProblemExtendProperties> { new ProblemExtendProperties(), new ProblemExtendProperties() },
             };
-        }
-
-        private static void SetPaper(int problemId, int paperId)
-        {
-            SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.Text, "UPDATE ProbInfo SET PaperID = @paper WHERE id = @id",
-                new SqlParameter("@paper", paperId), new SqlParameter("@id", problemId));
         }
 
         [Fact]
@@ -156,43 +147,49 @@ namespace BELDARIO.Exam.Tests
         }
 
         [Fact]
-        public void RemoveDeletesProblemWithItsRowsAndBaseRemoveOnlyProbInfo()
+        public void RemoveDeletesProblemWithItsChildRows()
         {
             var dal = new ProblemDAL();
             int id = dal.AddFullEntity(NewProblem("remove", "51", "r.zip"));
+            int paper = new PaperDAL().Add(new Paper { ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = id, InnerIndex = 1 } } });
+            new PersonalProblemLibDAL().Add(new PersonalProblemLib { ProblemId = id });
             dal.Remove(id);
             Assert.Null(dal.FindBy(id, null, false));
             Assert.Empty(new ProblemContentDAL().FindBy(Where("ProblemID", id)));
             Assert.Empty(new ProblemAttachDAL().FindBy(Where("ProblemID", id)));
             Assert.Empty(new Prob_KPDAL().FindBy(Where("ID", id)));
             Assert.Empty(new ProblemExtendPropertiesDAL().FindBy(Where("ProblemId", id)));
+            Assert.Empty(new PaperDAL().FindBy(paper).ProbsCollection);
+            Assert.Empty(new PersonalProblemLibDAL().FindBy(Where("ProblemId", id)));
 
             id = dal.AddFullEntity(NewProblem("base remove", "51"));
             dal.Remove(Where("ProblemIds", new[] { id }));
             Assert.Null(dal.FindBy(id, null, false));
-            Assert.Single(new ProblemContentDAL().FindBy(Where("ProblemID", id)));
+            Assert.Empty(new ProblemContentDAL().FindBy(Where("ProblemID", id)));
+            Assert.Empty(new Prob_KPDAL().FindBy(Where("ID", id)));
         }
 
         [Fact]
         public void PaperAddFindSaveWithDetails()
         {
             var dal = new PaperDAL();
+            var p = Enumerable.Range(0, 3).Select(i => new ProblemDAL().AddBasicInfo(new Problem { State = 1 }, true)).ToArray();
             var paper = new Paper
             {
                 AuditorName = "auditor",
-                ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = 2, InnerIndex = 2 }, new PaperDetails { ProblemId = 1, InnerIndex = 1 } },
+                ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = p[1], InnerIndex = 2 }, new PaperDetails { ProblemId = p[0], InnerIndex = 1 } },
             };
             int id = dal.Add(paper);
             var read = dal.FindBy(id);
             Assert.Equal("auditor", read.AuditorName);
-            Assert.Equal(new int?[] { 1, 2 }, read.ProbsCollection.Select(d => d.ProblemId));
+            Assert.Equal(new int?[] { p[0], p[1] }, read.ProbsCollection.Select(d => d.ProblemId));
             Assert.All(read.ProbsCollection, d => Assert.Equal(id, d.PaperId));
 
-            dal.Save(new Paper { Id = id, ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = 3, InnerIndex = 1 } } });
-            Assert.Equal(3, Assert.Single(dal.FindBy(id).ProbsCollection).ProblemId);
+            dal.Save(new Paper { Id = id, ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = p[2], InnerIndex = 1 } } });
+            Assert.Equal(p[2], Assert.Single(dal.FindBy(id).ProbsCollection).ProblemId);
             dal.Save(new Paper { Id = id, AuditorName = "second", ProbsCollection = new List<PaperDetails>() });
             read = dal.FindBy(id);
-            Assert.Equal(("second", 3), (read.AuditorName, Assert.Single(read.ProbsCollection).ProblemId));
+            Assert.Equal(("second", p[2]), (read.AuditorName, Assert.Single(read.ProbsCollection).ProblemId));
         }
 
         [Fact]
@@ -202,23 +199,37 @@ namespace BELDARIO.Exam.Tests
             var problems = new ProblemDAL();
             int normal = papers.Add(new Paper { PaperType = Enum_UniPaperType.Normal, ProbsCollection = new List<PaperDetails>() });
             int uni = papers.Add(new Paper { PaperType = Enum_UniPaperType.UniProblemDetail, ProbsCollection = new List<PaperDetails>() });
-            int kept = problems.AddBasicInfo(new Problem { State = 1 }, true);
-            int removed = problems.AddBasicInfo(new Problem { State = 1 }, true);
-            SetPaper(kept, normal);
-            SetPaper(removed, uni);
+            int kept = problems.AddBasicInfo(new Problem { State = 1, PaperID = normal }, true);
+            var problem = NewProblem("uni paper", "61");
+            problem.PaperID = uni;
+            int removed = problems.AddFullEntity(problem);
+            papers.Save(new Paper { Id = normal, ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = kept, InnerIndex = 1 } } });
+            papers.Save(new Paper { Id = uni, ProbsCollection = new List<PaperDetails> { new PaperDetails { ProblemId = removed, InnerIndex = 1 } } });
 
             papers.Remove(normal);
             papers.Remove(uni);
             Assert.Empty(papers.FindBy(Where("Ids", new[] { normal, uni })));
             Assert.NotNull(problems.FindBy(kept, null, false));
             Assert.Null(problems.FindBy(removed, null, false));
+            Assert.Empty(new PaperDetailsDAL().FindBy(Where("PaperId", new[] { normal, uni })));
+            Assert.Empty(new ProblemContentDAL().FindBy(Where("ProblemID", removed)));
+            Assert.Empty(new Prob_KPDAL().FindBy(Where("ID", removed)));
+        }
+
+        [Fact]
+        public void ProbKPIdNotInExcludesProblem()
+        {
+            var ids = new[] { "71", "72", "73" }.Select(kp => new ProblemDAL().AddFullEntity(NewProblem("kp " + kp, kp))).ToArray();
+            var query = Where("KPIds", new[] { 71, 72, 73 });
+            query.AddAndCriterion(new Criterion("ID_NotIn", new[] { ids[1] }));
+            Assert.Equal(new int?[] { ids[0], ids[2] }, new Prob_KPDAL().FindBy(query).Select(k => k.ProblemID).OrderBy(i => i));
         }
 
         [Fact]
         public void ExamReadsAndCountInTable()
         {
             var dal = new ExamDAL();
-            var ids = Enumerable.Range(0, 3).Select(i => dal.Add(new Exams())).ToArray();
+            var ids = Enumerable.Range(0, 3).Select(i => dal.Add(new Exams { ExamName = "Exam " + i, ExamMode = i, ExamState = 1, ExamEndTime = new DateTime(2026, 1, 1 + i), JudgerList = "7,8" })).ToArray();
             var two = Where("IDs", ids.Take(2).ToArray());
             Assert.Equal(2, dal.FindBy(two).Count);
             Assert.Equal(2, dal.FindBy(two, true).Count);
@@ -227,7 +238,8 @@ namespace BELDARIO.Exam.Tests
             Assert.Equal(2, total);
             Assert.Equal(ids[1], Assert.Single(dal.FindBy(two, 1, 5, ref total, true)).Id);
             Assert.Equal(ids[1], Assert.Single(dal.FindBy(two, 1, 5, ref total, false)).Id);
-            Assert.Equal(ids[2], dal.FindBy(ids[2]).Id);
+            var exam = dal.FindBy(ids[2]);
+            Assert.Equal((ids[2], "Exam 2", 2, 1, new DateTime(2026, 1, 3), "7,8"), (exam.Id.Value, exam.ExamName, exam.ExamMode.Value, exam.ExamState.Value, exam.ExamEndTime.Value, exam.JudgerList));
             Assert.Equal(ids[2], dal.FindBy(ids[2], true, new[] { "Id" }).Id);
 
             Assert.Equal(2, dal.CountInTable(two));

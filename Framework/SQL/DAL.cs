@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Framework.Model;
 
 namespace Framework.SQL
@@ -29,6 +30,20 @@ namespace Framework.SQL
             new[] { "_LT", "<" }, new[] { "LessThan", "<" }, new[] { "_LE", "<=" },
             new[] { "_MM", "LIKE" }, new[] { "Like", "LIKE" },
         };
+
+        /// <summary>
+        /// The operator words of the other map names, as patterns of the name, tried before the
+        /// suffixes; a third item is the LIKE pattern of the value (else contains).
+        /// </summary>
+        private static readonly string[][] words =
+        {
+            new[] { "^(Not(?=[A-Z])|Exclude)|(IsNot|_NOT|_NotEqa)$", "<>" },
+            new[] { "^GreaterOrEqualThan", ">=" }, new[] { "Key[Ww]ords$", "LIKE" },
+            new[] { "_(LtMch|LfMh)$", "LIKE", "{0}%" }, new[] { "_RtMch$", "LIKE", "%{0}" }, new[] { "_RtNotMch$", "NOT LIKE", "%{0}" },
+            new[] { "Range$", "BETWEEN" }, new[] { "^(OnlyNonPaperProblem|IsNotFixedPaperProblem)$", "IS NULL" },
+        };
+
+        private static readonly string[][] rules = words.Concat(suffixes.Select(s => new[] { Regex.Escape(s[0]) + "$", s[1] })).ToArray();
 
         /// <summary>
         /// The properties that are columns: value types, strings and byte arrays, not collections.
@@ -266,19 +281,25 @@ namespace Framework.SQL
 
         /// <summary>
         /// The column is the mapped column of the whole name, else that of the name without its
-        /// suffix. A collection value gives IN (NOT IN for _NotIn, _NI and the not-equal names).
+        /// operator word. A collection value gives IN (NOT IN for _NotIn, _NI and the not-equal
+        /// names); a range takes two items, from and to.
         /// </summary>
         private string Condition(Criterion criterion, List<SqlParameter> parameters)
         {
             string name = criterion.propertyName;
-            var suffix = suffixes.FirstOrDefault(s => name.EndsWith(s[0], StringComparison.Ordinal));
-            string op = suffix == null ? "=" : suffix[1];
-            string column = map.ContainsKey(name) || suffix == null ? Column(name) : Column(name.Substring(0, name.Length - suffix[0].Length));
+            var rule = rules.FirstOrDefault(r => Regex.IsMatch(name, r[0]));
+            string op = rule == null ? "=" : rule[1];
+            string column = map.ContainsKey(name) || rule == null ? Column(name) : Column(Regex.Replace(name, rule[0], ""));
             column = Quote(column);
             object value = criterion.value;
             if (op == "IS NULL")
             {
                 return column + (Convert.ToBoolean(value) ? " IS NULL" : " IS NOT NULL");
+            }
+            if (op == "BETWEEN")
+            {
+                var range = ((IEnumerable)value).Cast<object>().ToList();
+                return column + " BETWEEN " + AddParameter(parameters, range[0]) + " AND " + AddParameter(parameters, range[1]);
             }
             if (value is IEnumerable && !(value is string) && !(value is byte[]))
             {
@@ -294,9 +315,9 @@ namespace Framework.SQL
             {
                 op = "<>";
             }
-            if (op == "LIKE")
+            if (op.EndsWith("LIKE"))
             {
-                value = "%" + value + "%";
+                value = string.Format(rule.Length > 2 ? rule[2] : "%{0}%", value);
             }
             return column + " " + op + " " + AddParameter(parameters, value);
         }

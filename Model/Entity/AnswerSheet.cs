@@ -19,5 +19,11 @@ namespace BELDARIO.Exam.Model.Entity
         public DateTime? LastContact { get; set; }
         [Extend]
         public int? AnswerSheetId { get; set; }
+        public int? ExamState { get; set; }
+        public DateTime? ExamEndTime { get; set; }
+        public int? TimeDelay { get; set; }
+        public string StudentName { get; set; }
+        public int? SchoolId { get; set; }
+        public bool? SubPassed { get; set; }
     }
 }

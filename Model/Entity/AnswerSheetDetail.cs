@@ -15,5 +15,9 @@ namespace BELDARIO.Exam.Model.Entity
         public double? Score { get; set; }
         /// <summary>The score kept before judging (procedure SaveOriginalScores).</summary>
         public double? OriginalScore { get; set; }
+        public int? InnerIndex { get; set; }
+        public int? JudgeState { get; set; }
+        public int? KPId { get; set; }
+        public bool? IsProcessingJudge { get; set; }
     }
 }

@@ -7,5 +7,9 @@ namespace BELDARIO.Exam.Model.Entity
     {
         public string GovernAreaCode { get; set; }
         public string AreaCode { get; set; }
+        public int? Parent_ID { get; set; }
+        public string Path { get; set; }
+        public string Name { get; set; }
+        public int? Status { get; set; }
     }
 }

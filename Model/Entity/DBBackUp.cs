@@ -1,3 +1,4 @@
+using System;
 using Framework.Model;
 
 namespace BELDARIO.Exam.Model.Entity
@@ -5,5 +6,7 @@ namespace BELDARIO.Exam.Model.Entity
     /// <summary>A database backup (table DBBackUpInfo).</summary>
     public class DBBackUp : Entity_Root
     {
+        public string FullBackUpFilePath { get; set; }
+        public DateTime? BackUpTime { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace BELDARIO.Exam.Model.Entity
     {
         [Extend]
         public string ProblemContent { get; set; }
+        public int? ProblemID { get; set; }
+        public int? ExamID { get; set; }
+        public double? Score { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace BELDARIO.Exam.Model.Entity
     /// <summary>A knowledge point of a judge group (table JudgeGroupAndKpBindinfos).</summary>
     public class JudgeGroupAndKpBindinfos : Entity_Root
     {
+        public int? JudgeGroupID { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace BELDARIO.Exam.Model.Entity
     /// <summary>A member of a judge group (table JudgeGroupAndUserBindinfos).</summary>
     public class JudgeGroupAndUserBindinfos : Entity_Root
     {
+        public int? JudgeGroupID { get; set; }
     }
 }

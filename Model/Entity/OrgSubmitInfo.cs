@@ -5,5 +5,6 @@ namespace BELDARIO.Exam.Model.Entity
     /// <summary>A submission of an organization (table OrgSumitInfo).</summary>
     public class OrgSubmitInfo : Entity_Root
     {
+        public int? OrgId { get; set; }
     }
 }

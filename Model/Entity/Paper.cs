@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using BELDARIO.Exam.Enum;
 using Framework.Model;
@@ -12,5 +13,8 @@ namespace BELDARIO.Exam.Model.Entity
         public string AuditorName { get; set; }
         [Extend]
         public List<PaperDetails> ProbsCollection { get; set; }
+        public string PaperName { get; set; }
+        public int? RoomID { get; set; }
+        public DateTime? CreatedTime { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace BELDARIO.Exam.Model.Entity
     public class PaperProblem : Entity_Root
     {
         public int? ProblemTypeId { get; set; }
+        public int? KPId { get; set; }
     }
 }

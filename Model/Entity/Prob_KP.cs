@@ -13,5 +13,6 @@ namespace BELDARIO.Exam.Model.Entity
         public int? State { get; set; }
         public int? UseTime { get; set; }
         public DateTime? Exposal { get; set; }
+        public int? PaperID { get; set; }
     }
 }

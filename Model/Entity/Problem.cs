@@ -54,5 +54,6 @@ namespace BELDARIO.Exam.Model.Entity
         public int? PersonalProblemLibId { get; set; }
         [Extend]
         public List<ProblemExtendProperties> ExtendProperties { get; set; }
+        public int? PaperID { get; set; }
     }
 }

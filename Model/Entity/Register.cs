@@ -6,5 +6,7 @@ namespace BELDARIO.Exam.Model.Entity
     public class Register : Entity_Root
     {
         public string IDCard { get; set; }
+        public int? FirstAudit { get; set; }
+        public string OrgCode { get; set; }
     }
 }

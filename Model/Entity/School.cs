@@ -29,5 +29,6 @@ namespace BELDARIO.Exam.Model.Entity
         public string HomePage { get; set; }
         public string History { get; set; }
         public int? GroupId { get; set; }
+        public int? SchoolID { get; set; }
     }
 }

@@ -14,5 +14,9 @@ namespace BELDARIO.Exam.Model.Entity
         public DateTime? CreateDate { get; set; }
         public int? AcademicStartYear { get; set; }
         public int? AcademicYearID { get; set; }
+        public int? ClassID { get; set; }
+        public string PersonNumber { get; set; }
+        public string User_Name { get; set; }
+        public string RealName { get; set; }
     }
 }

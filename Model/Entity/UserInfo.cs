@@ -32,5 +32,9 @@ namespace BELDARIO.Exam.Model.Entity
         public string ValidIdCard { get; set; }
         public bool? IsSingleChildren { get; set; }
         public string BloodCode { get; set; }
+        public int? Type { get; set; }
+        public int? Group_ID { get; set; }
+        public int? Active_Flag { get; set; }
+        public string RoleIDs { get; set; }
     }
 }

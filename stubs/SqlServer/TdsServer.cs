@@ -13,7 +13,7 @@ public class TdsServer : IDisposable
     private readonly ConcurrentDictionary<Session, bool> sessions = new();
     private Session keeper;
 
-    internal string ConnectionString { get; } = $"Data Source=standin{Guid.NewGuid():N};Mode=Memory;Cache=Shared";
+    internal string ConnectionString { get; } = $"Data Source=standin{Guid.NewGuid():N};Mode=Memory;Cache=Shared;Foreign Keys=True";
 
     // Stored procedures by name (case-insensitive), server-wide.
     internal ConcurrentDictionary<string, Procedure> Procedures { get; } = new(StringComparer.OrdinalIgnoreCase);
