@@ -118,7 +118,8 @@ CREATE TABLE ProbExtendPropertyType (id int IDENTITY(1,1) PRIMARY KEY, Name nvar
 CREATE TABLE ProblemType (id int IDENTITY(1,1) PRIMARY KEY, ProblemTypeName nvarchar(100) NULL);
 CREATE TABLE Register (id int IDENTITY(1,1) PRIMARY KEY, IDCardNO nvarchar(50) NULL, OrgCode nvarchar(50) NULL,
     FirstAudit int NULL);
-CREATE TABLE Register_bak (id int IDENTITY(1,1) PRIMARY KEY, IDCard nvarchar(50) NULL);
+CREATE TABLE Register_bak (id int IDENTITY(1,1) PRIMARY KEY, IDCard nvarchar(50) NULL, OrgCode nvarchar(50) NULL,
+    FirstAudit int NULL);
 CREATE TABLE RegisterExamCenterBind (id int IDENTITY(1,1) PRIMARY KEY, SchoolId int NULL, ExamCenterId int NULL);
 CREATE TABLE Roles (id int IDENTITY(1,1) PRIMARY KEY);
 CREATE TABLE RoleInfos (id int IDENTITY(1,1) PRIMARY KEY);

@@ -7,5 +7,8 @@ namespace BELDARIO.Exam.Model.Entity
     {
         public int? GenerateState { get; set; }
         public int? ImportState { get; set; }
+        public int? ExamRoomID { get; set; }
+        public int? DownloadState { get; set; }
+        public int? UploadState { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace BELDARIO.Exam.Model.Entity
     /// <summary>A school attached to an exam center (table SchoolAttachToExamcenter).</summary>
     public class SchoolAttachToExamcenter : Entity_Root
     {
+        public int? ExamCenterID { get; set; }
     }
 }
