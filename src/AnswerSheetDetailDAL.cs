@@ -336,7 +336,9 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 throw new SubjectFileDirectoryDoesnotSetException();
             }
-            if (answerSheetDetail != null && answerSheetDetail.StudentSubjectAnswer != null && answerSheetDetail.StudentSubjectFileName != null)
+            // The one-byte placeholder of an answer already stored is not written over its file.
+            if (answerSheetDetail != null && answerSheetDetail.StudentSubjectAnswer != null && answerSheetDetail.StudentSubjectFileName != null
+                && !(answerSheetDetail.StudentSubjectAnswer.Length == 1 && answerSheetDetail.StudentSubjectAnswer[0] == 0))
             {
                 answerSheetDetail.StudentSubjectFileName = answerSheetDetail.StudentSubjectFileName.Replace('/', '\\');
                 if (answerSheetDetail.StudentSubjectFileName.Contains("\\"))
@@ -344,7 +346,7 @@ namespace BELDARIO.Exam.SQLServerDAL
                     answerSheetDetail.StudentSubjectFileName = answerSheetDetail.StudentSubjectFileName.Substring(answerSheetDetail.StudentSubjectFileName.LastIndexOf("\\") + 1);
                 }
 
-                var subDirectory = GetSubDirectory((int)answerSheetDetail.Id);
+                var subDirectory = GetSubDirectory(answerSheetDetail);
                 answerSheetDetail.StudentSubjectFileName = subDirectory + "/" + answerSheetDetail.StudentSubjectFileName;
                 CheckDirctoryexist(SubjectAnswerFileDirectory + "/" + subDirectory);
                 string filename = SubjectAnswerFileDirectory + "/" + answerSheetDetail.StudentSubjectFileName;
@@ -377,12 +379,12 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// <summary>
         /// 获得文件作答文件存储子目录
         /// </summary>
-        /// <param name="answerSheetDetailID"></param>
+        /// <param name="answerSheetDetail">its own AnswerSheetID, else that of its stored row (a new detail has no row yet)</param>
         /// <returns></returns>
-        private string GetSubDirectory(int answerSheetDetailID)
+        private string GetSubDirectory(AnswerSheetDetail answerSheetDetail)
         {
-            var answerSheetDetail = this.FindBy(answerSheetDetailID, "AnswerSheetID");
-            var answerSheet = new AnswerSheetDAL().FindBy((int)answerSheetDetail.AnswerSheetID);
+            var answerSheetID = answerSheetDetail.AnswerSheetID ?? this.FindBy((int)answerSheetDetail.Id, "AnswerSheetID").AnswerSheetID;
+            var answerSheet = new AnswerSheetDAL().FindBy((int)answerSheetID);
             return answerSheet.ExamID + "/" + answerSheet.ExamSessionID;
         }
 
@@ -408,7 +410,7 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 throw new SubjectFileDirectoryDoesnotSetException();
             }
-            if (!string.IsNullOrEmpty(answerSheetDetail.StudentSubjectFileName) && answerSheetDetail.StudentSubjectAnswer != null && answerSheetDetail.StudentSubjectAnswer.Length == 1)
+            if (answerSheetDetail != null && !string.IsNullOrEmpty(answerSheetDetail.StudentSubjectFileName) && answerSheetDetail.StudentSubjectAnswer != null && answerSheetDetail.StudentSubjectAnswer.Length == 1)
             {
                 string filename = SubjectAnswerFileDirectory + "/" + answerSheetDetail.StudentSubjectFileName;
                 if (File.Exists(filename))

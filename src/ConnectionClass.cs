@@ -20,14 +20,12 @@ namespace BELDARIO.Exam.SQLServerDAL
 
         static ConnectionClass()
         {
-            ConnectionString = "Data Source=192.168.0.9\\sqlexpress;Initial Catalog=beldarioExam;User Id=sa;Password=<password>";
-
             string sysConnOld = SysConn;
             string connectionStringOld = ConnectionString;
             try
             {
-                SysConn = ConfigurationManager.ConnectionStrings["SysConn"].ConnectionString;
-                ConnectionString = ConfigurationManager.ConnectionStrings["LocalDB"].ConnectionString;
+                SysConn = ConfigurationManager.ConnectionStrings["SysConn"]?.ConnectionString;
+                ConnectionString = ConfigurationManager.ConnectionStrings["LocalDB"]?.ConnectionString;
             }
             catch
             {

@@ -121,12 +121,12 @@ namespace BELDARIO.Exam.SQLServerDAL
         }
 
         /// <summary>
-        /// Files are deleted before the row. If the row delete fails, the files are already gone.
+        /// The row is deleted before the files. If the row delete fails, the files are kept.
         /// </summary>
         public void Remove(int id)
         {
-            this.DeleteStudentsFiles(id);
             this.Remove_Base(id, tableName);
+            this.DeleteStudentsFiles(id);
         }
         public void Remove(Query query)
         {

@@ -33,11 +33,15 @@ namespace BELDARIO.Exam.SQLServerDAL
         }
 
         /// <summary>
-        /// Throws if no paper exists, because the problem collection is assigned on a null paper.
+        /// Returns null if no paper exists.
         /// </summary>
         public Paper FindBy(int id)
         {
             Paper paper = this.FindBy_Base(view_Brief, id);
+            if (paper == null)
+            {
+                return null;
+            }
             var query = new Query();
             query.AddAndCriterion(new Criterion("paperId", id));
             // Details load in ascending InnerIndex so the problems come back in paper order.
@@ -53,42 +57,51 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// </summary>
         public int Add(Paper entity, bool ignoreID = true)
         {
-            // The generated id must be known before the details are inserted, since each detail
-            // stores it.
-            entity.Id = this.Add_Base(entity, tableName);
-            PaperDetailsDAL paperDetailsDAL = new PaperDetailsDAL();
-
-            // A null ProbsCollection throws here. The inserts are not in a transaction.
-            foreach (PaperDetails probDetail in entity.ProbsCollection)
+            // The paper and its details commit together or not at all.
+            using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions() { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }))
             {
-                probDetail.PaperId = entity.Id;
-                paperDetailsDAL.Add(probDetail);
-            }
-
-
-            return entity.Id.Value;
-        }
-
-        public void Save(Paper entity)
-        {
-            this.Save_Base(entity, tableName, CommandType.Text, false, null, false);
-            // An empty or null collection leaves the existing details unchanged.
-            if (entity.ProbsCollection != null && entity.ProbsCollection.Count != 0)
-            {
-                //origin details
+                // The generated id must be known before the details are inserted, since each detail
+                // stores it.
+                entity.Id = this.Add_Base(entity, tableName);
                 PaperDetailsDAL paperDetailsDAL = new PaperDetailsDAL();
-                Query query = new Query();
-                query.AddAndCriterion(new Criterion("paperID", entity.Id));
-                // All old details are removed before re-adding, so the collection replaces them
-                // entirely.
-                paperDetailsDAL.Remove(query);
 
-                //save the modified prob details
+                // A null ProbsCollection throws here, and the paper row is rolled back.
                 foreach (PaperDetails probDetail in entity.ProbsCollection)
                 {
                     probDetail.PaperId = entity.Id;
                     paperDetailsDAL.Add(probDetail);
                 }
+
+                scope.Complete();
+            }
+            return entity.Id.Value;
+        }
+
+        public void Save(Paper entity)
+        {
+            // The paper row and the replaced details commit together or not at all.
+            using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions() { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }))
+            {
+                this.Save_Base(entity, tableName, CommandType.Text, false, null, false);
+                // An empty or null collection leaves the existing details unchanged.
+                if (entity.ProbsCollection != null && entity.ProbsCollection.Count != 0)
+                {
+                    //origin details
+                    PaperDetailsDAL paperDetailsDAL = new PaperDetailsDAL();
+                    Query query = new Query();
+                    query.AddAndCriterion(new Criterion("paperID", entity.Id));
+                    // All old details are removed before re-adding, so the collection replaces them
+                    // entirely.
+                    paperDetailsDAL.Remove(query);
+
+                    //save the modified prob details
+                    foreach (PaperDetails probDetail in entity.ProbsCollection)
+                    {
+                        probDetail.PaperId = entity.Id;
+                        paperDetailsDAL.Add(probDetail);
+                    }
+                }
+                scope.Complete();
             }
         }
         public void Remove(int id)

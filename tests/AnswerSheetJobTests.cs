@@ -68,9 +68,13 @@ namespace BELDARIO.Exam.Tests
         public void SubjectiveAnswerIsStoredEncryptedAndReadBack()
         {
             var dal = new AnswerSheetDetailDAL();
-            int id = Detail(Sheet(6001), 6001, 60101, null);
+            int sheet = Sheet(6001);
+            int id = Detail(sheet, 6001, 60101, null);
             var plain = Encoding.UTF8.GetBytes("An essay answer of some length.");
-            dal.Save(new AnswerSheetDetail { Id = id, StudentSubjectAnswer = plain, StudentSubjectFileName = @"C:\upload\essay.txt" });
+            var detail = new AnswerSheetDetail { Id = id, StudentSubjectAnswer = plain, StudentSubjectFileName = @"C:\upload\essay.txt" };
+            dal.Save(detail);
+            detail.Score = 4;
+            dal.Save(detail);
 
             var onDisk = File.ReadAllBytes(Path.Combine(directory, "6001", "61", "essay.txt"));
             Assert.NotEqual(plain, onDisk);
@@ -78,7 +82,12 @@ namespace BELDARIO.Exam.Tests
             Assert.Equal("6001/61/essay.txt", row.StudentSubjectFileName);
             Assert.Equal(new byte[] { 0 }, row.StudentSubjectAnswer);
             Assert.Equal(plain, dal.FindBy(id).StudentSubjectAnswer);
-            Assert.Equal(plain, Assert.Single(dal.FindBy(Where("ExamID", 6001))).StudentSubjectAnswer);
+            Assert.Equal(4, dal.FindBy(id).Score);
+
+            int added = dal.Add(new AnswerSheetDetail { AnswerSheetID = sheet, ExamID = 6001, StudentSubjectAnswer = plain, StudentSubjectFileName = "added.txt" });
+            Assert.Equal("6001/61/added.txt", dal.FindByWithoutSubjectAnswer(added).StudentSubjectFileName);
+            Assert.All(dal.FindBy(Where("ExamID", 6001)), d => Assert.Equal(plain, d.StudentSubjectAnswer));
+            Assert.Null(dal.FindBy(int.MaxValue));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Runtime.Loader;
 using BELDARIO.Exam.Model.Entity;
 using BELDARIO.Exam.SQLServerDAL;
 using Framework.Model;
@@ -29,6 +30,17 @@ namespace BELDARIO.Exam.Tests
             new InitDAL().CheckDB();
             Assert.Equal(0, Convert.ToInt32(SqlHelper.ExecuteScalar(ConnectionClass.ConnectionString, CommandType.Text, select)));
             new InitDAL().CheckDB();
+        }
+
+        [Fact]
+        public void ConnectionClassReadsLocalDBWithoutSysConn()
+        {
+            // A fresh load of the library, as a caller's process has, reads tests/testhost.dll.config.
+            var context = new AssemblyLoadContext("fresh", true);
+            var type = context.LoadFromAssemblyPath(typeof(ConnectionClass).Assembly.Location).GetType(typeof(ConnectionClass).FullName);
+            Func<string, object> read = name => type.GetField(name).GetValue(null);
+            Assert.Equal(("Data Source=127.0.0.1,1;Initial Catalog=fromConfig", null), (read("ConnectionString"), read("SysConn")));
+            context.Unload();
         }
 
         [Fact]

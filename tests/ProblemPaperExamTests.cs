@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using BELDARIO.Exam.Enum;
@@ -190,6 +191,16 @@ namespace BELDARIO.Exam.Tests
             dal.Save(new Paper { Id = id, AuditorName = "second", ProbsCollection = new List<PaperDetails>() });
             read = dal.FindBy(id);
             Assert.Equal(("second", p[2]), (read.AuditorName, Assert.Single(read.ProbsCollection).ProblemId));
+            Assert.Null(dal.FindBy(int.MaxValue));
+
+            // A detail of a missing problem fails its insert: nothing of the Add or Save is kept.
+            var bad = new List<PaperDetails> { new PaperDetails { ProblemId = p[0], InnerIndex = 1 }, new PaperDetails { ProblemId = int.MaxValue, InnerIndex = 2 } };
+            Assert.Throws<SqlException>(() => dal.Add(new Paper { AuditorName = "half written", ProbsCollection = bad }));
+            Assert.Throws<NullReferenceException>(() => dal.Add(new Paper { AuditorName = "half written" }));
+            Assert.Empty(dal.FindBy(Where("AuditorName", "half written")));
+            Assert.Throws<SqlException>(() => dal.Save(new Paper { Id = id, AuditorName = "third", ProbsCollection = bad }));
+            read = dal.FindBy(id);
+            Assert.Equal(("second", p[2]), (read.AuditorName, Assert.Single(read.ProbsCollection).ProblemId));
         }
 
         [Fact]
@@ -262,6 +273,14 @@ namespace BELDARIO.Exam.Tests
                 Directory.CreateDirectory(folder);
                 File.WriteAllText(Path.Combine(folder, "file.txt"), "x");
             }
+
+            // With the row delete failing, the files stay.
+            string reachable = ConnectionClass.ConnectionString;
+            ConnectionClass.ConnectionString = "Data Source=127.0.0.1,1;Connect Timeout=1";
+            var unreachable = new ExamDAL();
+            ConnectionClass.ConnectionString = reachable;
+            Assert.Throws<SqlException>(() => unreachable.Remove(byId));
+            Assert.All(folders(byId), f => Assert.True(Directory.Exists(f), f));
 
             dal.Remove(byId);
             dal.Remove(Where("IDs", new[] { byQuery }));
