@@ -348,7 +348,7 @@ namespace BELDARIO.Exam.SQLServerDAL
 
                 var subDirectory = GetSubDirectory(answerSheetDetail);
                 answerSheetDetail.StudentSubjectFileName = subDirectory + "/" + answerSheetDetail.StudentSubjectFileName;
-                CheckDirctoryexist(SubjectAnswerFileDirectory + "/" + subDirectory);
+                CheckDirectoryExist(SubjectAnswerFileDirectory + "/" + subDirectory);
                 string filename = SubjectAnswerFileDirectory + "/" + answerSheetDetail.StudentSubjectFileName;
 
                 answerSheetDetail.StudentSubjectAnswer = Utility.DES.Encrypt(answerSheetDetail.StudentSubjectAnswer, DES_KEY);
@@ -367,7 +367,7 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// 如果路径不存在则创建
         /// </summary>
         /// <param name="directory"></param>
-        private void CheckDirctoryexist(string directory)
+        private void CheckDirectoryExist(string directory)
         {
             if (!Directory.Exists(directory))
             {

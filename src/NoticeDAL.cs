@@ -10,9 +10,9 @@ namespace BELDARIO.Exam.SQLServerDAL
     /// </summary>
     public class NoticeDAL : DAL_Root<Notice>
     {
-        const string TALBENAME = "Notice";
+        const string TABLENAME = "Notice";
         public NoticeDAL()
-            : base(TALBENAME)
+            : base(TABLENAME)
         {
         }
     }

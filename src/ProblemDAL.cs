@@ -57,8 +57,8 @@ namespace BELDARIO.Exam.SQLServerDAL
             return FindAll_Base(view_Brief, index, count, ref total);
         }
         private static readonly string sp_delete = "sp_DeleteProblem";
-        private static readonly string view_Brife_KP = "view_ProblemBrief_Kp";
-        private static readonly string view_Brife_KP_Lib = "view_ProblemLibBrief_Kp";
+        private static readonly string view_Brief_KP = "view_ProblemBrief_Kp";
+        private static readonly string view_Brief_KP_Lib = "view_ProblemLibBrief_Kp";
         private static readonly string view_Brief_Lib = "View_ProblemLibBrief";
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// </summary>
         public IList<Problem> FindBy(Framework.Model.Query query, IEnumerable<string> columnNames = null)
         {
-            return FindBy_Base(query, view_Brife_KP, columnNames);
+            return FindBy_Base(query, view_Brief_KP, columnNames);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace BELDARIO.Exam.SQLServerDAL
 
         public IList<Problem> FindBy(Framework.Model.Query query, int index, int count, ref int total)
         {
-            return FindBy_Base(query, index, count, ref total, view_Brife_KP);
+            return FindBy_Base(query, index, count, ref total, view_Brief_KP);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace BELDARIO.Exam.SQLServerDAL
              
            
             // Start with the knowledge-point view that matches the library kind.
-            var q = isPersonalLib == true ? view_Brife_KP_Lib : view_Brife_KP;
+            var q = isPersonalLib == true ? view_Brief_KP_Lib : view_Brief_KP;
 
             // Without knowledge points, use the brief view, which avoids one row per knowledge
             // point.
@@ -119,11 +119,11 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 if (isPersonalLib)
                 {
-                    q = view_Brife_KP_Lib;
+                    q = view_Brief_KP_Lib;
                 }
                 else
                 {
-                    q = view_Brife_KP;
+                    q = view_Brief_KP;
                 }
             }
 

@@ -10,9 +10,9 @@ namespace BELDARIO.Exam.SQLServerDAL
     /// </summary>
     public class SubScoreExportDAL : DAL_Root<SubScoreExportInfo>
     {
-        const string TALBENAME = "SubScoreExportInfo";
+        const string TABLENAME = "SubScoreExportInfo";
         public SubScoreExportDAL()
-            : base(TALBENAME)
+            : base(TABLENAME)
         {
 
         }
