@@ -64,9 +64,7 @@ namespace BELDARIO.Exam.SQLServerDAL
         public int CountInTable(Query query)
         {
             int total = 0;
-            int index = 0;
-            int count = 0;
-            FindBy_Base(query, index, count, ref total, tableName);
+            FindBy_Base(query, 0, 0, ref total, tableName);
             return total;
         }
         public IList<Exams> FindBy(Query query, int index, int count, ref int total)

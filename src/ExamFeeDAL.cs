@@ -13,7 +13,7 @@ namespace BELDARIO.Exam.SQLServerDAL
     {
         const string TABLE = "ExamFees";
         public ExamFeeDAL()
-            : base("ExamFees")
+            : base(TABLE)
         {
         }
     }

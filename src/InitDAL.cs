@@ -72,12 +72,12 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// </summary>
         public void CheckDB()
         {
-            tableColumns.ForEach(new Action<TableColumn>(tableColumn => { 
+            tableColumns.ForEach(tableColumn => { 
                 if(!CheckColumnExist(tableColumn.TableName, tableColumn.ColumnName))
                 {
                     AddColumn(tableColumn);
                 }
-            }));
+            });
 
         }
 

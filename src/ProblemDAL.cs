@@ -421,8 +421,7 @@ namespace BELDARIO.Exam.SQLServerDAL
                     pkp.Remove(pk.ConvertToQuery());
                     foreach (var t in problem.KPIDs.Split(','))
                     {
-                        var kpId = Convert.ToInt32(t);
-                        kp.KPId = kpId;
+                        kp.KPId = Convert.ToInt32(t);
                         pkp.Add(kp, true);
                     }
                 }
