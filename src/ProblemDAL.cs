@@ -97,7 +97,7 @@ namespace BELDARIO.Exam.SQLServerDAL
              
            
             // Start with the knowledge-point view that matches the library kind.
-            var q = isPersonalLib == true ? view_Brief_KP_Lib : view_Brief_KP;
+            var view = isPersonalLib == true ? view_Brief_KP_Lib : view_Brief_KP;
 
             // Without knowledge points, use the brief view, which avoids one row per knowledge
             // point.
@@ -105,11 +105,11 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 if (isPersonalLib)
                 {
-                    q = view_Brief_Lib;
+                    view = view_Brief_Lib;
                 }
                 else
                 {
-                    q = view_Brief;
+                    view = view_Brief;
                 }
             }
 
@@ -119,16 +119,16 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 if (isPersonalLib)
                 {
-                    q = view_Brief_KP_Lib;
+                    view = view_Brief_KP_Lib;
                 }
                 else
                 {
-                    q = view_Brief_KP;
+                    view = view_Brief_KP;
                 }
             }
 
             // Pass distinct when the knowledge-point view may repeat a problem.
-            return FindBy_Base(query, index, count, ref total, q, null, CommandType.Text, distinct);
+            return FindBy_Base(query, index, count, ref total, view, null, CommandType.Text, distinct);
         }
 
         public Problem FindBy(int id, IEnumerable<string> propertyNames = null, bool showDetail = true)
@@ -204,7 +204,7 @@ namespace BELDARIO.Exam.SQLServerDAL
                 }
 
                 // One Prob_KP row is written per knowledge point, all sharing these values.
-                Prob_KP pkp = new Prob_KP()
+                Prob_KP kp = new Prob_KP()
                 {
                     Difficulty = entity.Difficulty,
                     Exposal = entity.ExposalDate,
@@ -215,15 +215,15 @@ namespace BELDARIO.Exam.SQLServerDAL
                 };
 
 
-                Prob_KPDAL pdao = new Prob_KPDAL();
+                Prob_KPDAL pkpDao = new Prob_KPDAL();
                 // KPIDs must be a comma-separated list of integers. A null value throws here, and
                 // an empty or non-numeric item makes Convert.ToInt32 throw. Either way the whole
                 // insert rolls back.
                 foreach (var t in entity.KPIDs.Split(','))
                 {
                     // The same instance is reused, with only KPId changed before each Add.
-                    pkp.KPId = Convert.ToInt32(t);
-                    pdao.Add(pkp, true);
+                    kp.KPId = Convert.ToInt32(t);
+                    pkpDao.Add(kp, true);
                 }
                 //extend properties
                 ProblemExtendPropertiesDAL pedao = new ProblemExtendPropertiesDAL();
@@ -400,8 +400,8 @@ namespace BELDARIO.Exam.SQLServerDAL
             {
                 Save_Base(problem, tableName);
 
-                Prob_KPDAL pkp = new Prob_KPDAL();
-                Filter_Prob_KP pk = new Filter_Prob_KP() { ID = problem.Id.Value };
+                Prob_KPDAL pkpDao = new Prob_KPDAL();
+                Filter_Prob_KP pkpFilter = new Filter_Prob_KP() { ID = problem.Id.Value };
                 // A non-empty KPIDs rebuilds the knowledge-point rows using the stored values. The
                 // Save below then overwrites them with the new values.
                 if (!string.IsNullOrEmpty(problem.KPIDs))
@@ -418,16 +418,16 @@ namespace BELDARIO.Exam.SQLServerDAL
                         ProblemID = oldProb.Id,
                         UseTime=oldProb.UsedCount,
                     };
-                    pkp.Remove(pk.ConvertToQuery());
+                    pkpDao.Remove(pkpFilter.ConvertToQuery());
                     foreach (var t in problem.KPIDs.Split(','))
                     {
                         kp.KPId = Convert.ToInt32(t);
-                        pkp.Add(kp, true);
+                        pkpDao.Add(kp, true);
                     }
                 }
 
                 //update
-                Prob_KP kp1 = new Prob_KP()
+                Prob_KP newKp = new Prob_KP()
                 {
                     State = problem.State,
                     Difficulty = problem.Difficulty,
@@ -438,7 +438,7 @@ namespace BELDARIO.Exam.SQLServerDAL
                 };
                 // This update applies to every Prob_KP row of the problem, one per knowledge
                 // point.
-                pkp.Save(kp1, pk.ConvertToQuery());
+                pkpDao.Save(newKp, pkpFilter.ConvertToQuery());
                 trans.Complete();
             }
         }

@@ -22,32 +22,32 @@ namespace BELDARIO.Exam.SQLServerDAL
         /// <param name="VersionIsCenter">是否是一个考试大厅服务器</param>
         public void ExecKpStatistics(int ExamID, bool firstThisExam,int? GroupID=null,bool VersionIsCenter = false)
         {
-            SqlParameter param = new SqlParameter();
-            param.DbType = DbType.Int32;
-            param.ParameterName = "@examid";
-            param.SqlValue = ExamID;
+            SqlParameter examIdParam = new SqlParameter();
+            examIdParam.DbType = DbType.Int32;
+            examIdParam.ParameterName = "@examid";
+            examIdParam.SqlValue = ExamID;
 
-            SqlParameter param1 = new SqlParameter();
-            param1.SqlDbType = SqlDbType.Bit;
-            param1.ParameterName = "@firstThisExam";
+            SqlParameter firstThisExamParam = new SqlParameter();
+            firstThisExamParam.SqlDbType = SqlDbType.Bit;
+            firstThisExamParam.ParameterName = "@firstThisExam";
             // The bit parameter is sent as 1 or 0.
-            param1.SqlValue = firstThisExam ? 1 : 0;
+            firstThisExamParam.SqlValue = firstThisExam ? 1 : 0;
 
-            SqlParameter param2 = new SqlParameter();
-            param2.DbType = DbType.Int32;
-            param2.ParameterName = "@GroupID";
+            SqlParameter groupIdParam = new SqlParameter();
+            groupIdParam.DbType = DbType.Int32;
+            groupIdParam.ParameterName = "@GroupID";
             // A null GroupID is left as a null value, which the summary above says covers all
             // records of the exam.
-            param2.SqlValue = GroupID;
+            groupIdParam.SqlValue = GroupID;
             // VersionIsCenter chooses which procedure runs; the parameters are the same either
             // way.
             if (!VersionIsCenter)
             {
-                SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.StoredProcedure, "Procedure_GetScoreStatistics_school", new SqlParameter[] { param, param1, param2 }, false, 60);
+                SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.StoredProcedure, "Procedure_GetScoreStatistics_school", new SqlParameter[] { examIdParam, firstThisExamParam, groupIdParam }, false, 60);
             }
             else
             {
-                SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.StoredProcedure, "Procedure_GetScoreStatistics_center", new SqlParameter[] { param, param1, param2 }, false, 60);
+                SqlHelper.ExecuteNonQuery(ConnectionClass.ConnectionString, CommandType.StoredProcedure, "Procedure_GetScoreStatistics_center", new SqlParameter[] { examIdParam, firstThisExamParam, groupIdParam }, false, 60);
             }
         }
         public ScoreStaticsDAL() : base("ScoreStatisticsResult")

@@ -24,13 +24,13 @@ namespace BELDARIO.Exam.SQLServerDAL
         public IList<TestedProblemIDAndHardRateInfo> GetInfos(int ExamID)
         {
 
-            SqlParameter q = new SqlParameter();
-            q.SqlDbType = SqlDbType.Int;
-            q.SqlValue = ExamID;
-            q.ParameterName = "@examid";
+            SqlParameter p = new SqlParameter();
+            p.SqlDbType = SqlDbType.Int;
+            p.SqlValue = ExamID;
+            p.ParameterName = "@examid";
 
-            // The 60 is passed to the procedure call and presumably sets the command timeout.
-            return this.FindBySP_Base("Proc_GetProblemIDAndHardRate", 60, q);
+            // 60 is the command timeout in seconds.
+            return this.FindBySP_Base("Proc_GetProblemIDAndHardRate", 60, p);
         }
     }
 }
